@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class framerate : MonoBehaviour {
+
+    void Start()
+    {
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Collections;
+
+
+public class restartButton : MonoBehaviour
+{
+	public delegate IEnumerator Restart();
+    public static event Restart OnRestart;
+    
+
+
+	void OnClick()
+	{
+        
+        if(OnRestart != null)
+        {
+            
+            StartCoroutine(OnRestart());
+        }
+    }
+}

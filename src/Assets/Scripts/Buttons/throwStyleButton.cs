@@ -1,0 +1,18 @@
+using UnityEngine;
+
+
+public class throwStyleButton : MonoBehaviour
+{
+	public ThrowControl thrower;
+
+
+
+	void OnClick()
+	{
+        
+
+    }
+
+
+
+}

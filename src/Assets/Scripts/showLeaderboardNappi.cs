@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class showLeaderboardNappi : MonoBehaviour {
+	void OnClick(){
+		GameCenterManager.ShowLeaderboards();
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class aimButton : MonoBehaviour {
+	
+	public ThrowControl throwControl;
+	
+	void OnClick(){
+		throwControl.toAim();
+	}
+	
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class backDownButton : MonoBehaviour {
+	
+	public ThrowControl throwControl;
+	
+	void OnClick(){
+		throwControl.backDown();
+	}
+	
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class connectNappi : MonoBehaviour 
+{
+	public Leaderboard leaderboard;
+
+	private void OnClick()
+	{
+		leaderboard.OpenGameServices();
+	}
+}

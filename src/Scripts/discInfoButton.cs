@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class discInfoButton : MonoBehaviour {
+	
+	public Valikot valikot;
+	
+	void OnClick(){
+		valikot.OnOpenDiscInfoButtonClick(transform.name);
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class loadScoreNappi : MonoBehaviour 
+{
+	public Leaderboard leaderboard;
+
+	private void OnClick()
+	{
+	}
+}
