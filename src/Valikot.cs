@@ -182,6 +182,8 @@ public partial class Valikot : MonoBehaviour {
 		openMyDiscsButton.OnOpenMyDiscsButton += OpenMyDiscsButton;
 		
 		backFromLeaderboardNappi.OnBackFromLeaderboard += BackFromLeaderboard;
+		tutorialSelectHandButton.OnTutorialSelectHandButtonClick += TutorialSelectHandButtonClick;
+		closeHandTutorialButton.OnCloseHandTutorialButtonClick += CloseHandTutorialButtonClick;
 	}
  
     void OnDisable () {
@@ -205,6 +207,8 @@ public partial class Valikot : MonoBehaviour {
 		openMyDiscsButton.OnOpenMyDiscsButton -= OpenMyDiscsButton;
 		
 		backFromLeaderboardNappi.OnBackFromLeaderboard -= BackFromLeaderboard;
+		tutorialSelectHandButton.OnTutorialSelectHandButtonClick -= TutorialSelectHandButtonClick;
+		closeHandTutorialButton.OnCloseHandTutorialButtonClick -= CloseHandTutorialButtonClick;
 	
 	}
 	

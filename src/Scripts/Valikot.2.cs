@@ -3,7 +3,6 @@ using System.Collections;
 using DG.Tweening;
 
 public partial class Valikot : MonoBehaviour {
-	private Peli peli;
 
 	IEnumerator CloseTutorial ()
 	{

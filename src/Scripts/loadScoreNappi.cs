@@ -6,5 +6,6 @@ public class loadScoreNappi : MonoBehaviour
 
 	private void OnClick()
 	{
+		leaderboard.LoadScores();
 	}
 }

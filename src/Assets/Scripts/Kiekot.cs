@@ -851,7 +851,7 @@ public class Kiekot : MonoBehaviour {
 				kiekotBagissa.Add(kiekko.numero);
 			}
 			// printataan omat kiekot
-			if(peli.state == Peli.State.Alku || peli.state == Peli.State.Valikko || peli.state == Peli.State.Tulos)
+			if(peli.state == Peli.State.Alkuvalikko || peli.state == Peli.State.Valikko || peli.state == Peli.State.Tulos)
 			{
 				GameObject guiKiekkoPrefab1 = (GameObject)Resources.Load("Prefabs/kiekot/_ui/" + kiekko.prefab);
 				GameObject kiekkoUi1 = NGUITools.AddChild(kiekotUiGrid.gameObject, guiKiekkoPrefab1);

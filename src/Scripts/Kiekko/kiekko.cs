@@ -426,7 +426,7 @@ public class kiekko : MonoBehaviour
 					{
 						isInLeaves = true;
 						MasterAudio.PlaySound3DAtTransformAndForget("bushhit", collider.transform);
-						OnDiscToLeaves(transform, "lehtipuu");
+						if (OnDiscToLeaves != null) OnDiscToLeaves(transform, "lehtipuu");
 						StartCoroutine(OnLeavesStay());
 					}
 				}
@@ -451,7 +451,7 @@ public class kiekko : MonoBehaviour
 			{
 				if (!isOb)
 				{
-					OnDiscToWater(transform);
+					if (OnDiscToWater != null) OnDiscToWater(transform);
 
 					kiekontiedot.mesh.SetActive(false);
 					isOb = true;

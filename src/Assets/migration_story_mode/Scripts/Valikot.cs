@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class Valikot : MonoBehaviour {
+public partial class Valikot : MonoBehaviour {
     public delegate void UpdateKolikot(int amount);
     public delegate void UpdateStars();
     public delegate void SaveStars();

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class UISliderAngleAdjust : UISlider {
+
+	public ThrowControl thrower;
+
+	public delegate void AngleAdjustDrag();
+	public static event AngleAdjustDrag OnDragStart;
+	public static event AngleAdjustDrag OnDragEnd;
+
+	void OnPress(bool isDown){
+		if(isDown){
+			if(OnDragStart != null){
+				OnDragStart();
+			}
+		} else {
+			if(OnDragEnd != null){
+				OnDragEnd();
+			}
+		}
+	}
+
+	protected override void OnChange(){
+		thrower.AngleAdjust();
+	}
+}
