@@ -119,6 +119,7 @@ public static class SceneBuilder {
 		Obj("trail", disc, typeof(TrailRenderer));
 		GameObject model = DiscModel(Discs[3].Split(','));
 		model.transform.SetParent(disc.transform, false);
+		model.SetActive(true);
 		Set(disc.GetComponent<kiekko>(), "kiekontiedot", model.GetComponent<kiekonTiedot>());
 		GameObject cam = Obj("targetCamera", pelaaja, typeof(Camera), typeof(SmoothLookAtConstraint));
 		cam.transform.localPosition = new Vector3(-0.75f, 1.5f, -2);
@@ -213,7 +214,7 @@ public static class SceneBuilder {
 			prizes.Add(p);
 		}
 		Set(peli, "palkinnot", prizes);
-		foreach (var s in new[] { "power", "technique", "putting" }) Set(Add(Obj(s + "Nappi", peliGo), typeof(skillButton)), "skill", s);
+		foreach (var s in new[] { "power", "technique", "putting" }) Set(Add(Share(Obj(s + "Nappi", peliGo), s + "Nappi"), typeof(skillButton)), "skill", s);
 
 		// the shop's manufacturers and discs
 		var kiekot = kiekotGo.GetComponent<Kiekot>();
@@ -462,10 +463,8 @@ public static class SceneBuilder {
 
 	// a disc of the player's bag: weight, colours, wear, favourite and bag toggles
 	static GameObject BagCard (string prefab) {
-		GameObject g = Card(prefab, null, "paino");
-		g.GetComponent<UIWidget>();
-		UnityEngine.Object.DestroyImmediate(g.transform.Find("paino").GetComponent<UISprite>());
-		Add(g.transform.Find("paino").gameObject, typeof(UILabel));
+		GameObject g = Card(prefab, null);
+		Obj("paino", g, typeof(UILabel));
 		Card("kiekko", g, "kuva", "stamp");
 		Add(Obj("wear", g), typeof(UISlider));
 		Add(Obj("favourite", g), Game.GetType("UIToggleFavourite") ?? typeof(UIToggle));

@@ -78,6 +78,7 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T> () { return (T)(object)GetComponent(typeof(T)); }
+		public T[] GetComponents<T> () { return comps.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray(); }
 		public T GetComponentInChildren<T> ()
 		{
 			if (!activeInHierarchy) return default(T);

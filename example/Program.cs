@@ -1,0 +1,157 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+// Plays the engine's part: starts the game on the built menu scene, runs frames and delivers a player's input.
+public class Host {
+
+	public Peli peli;
+
+	// a fresh engine on the save folder `data`, the menu scene built and started
+	public static Host Start (string data, int seed = 0, bool range = false) {
+		EngineHost.Reset();
+		EngineHost.DataPath = data;
+		UnityEngine.Random.InitState(seed);
+		SceneBuilder.Register();
+		var host = new Host { peli = SceneBuilder.BuildMenu(range) };
+		host.Frames(1);
+		return host;
+	}
+
+	public void Frames (int n) { for (int i = 0; i < n; i++) EngineHost.Frame(); }
+
+	public void Wait (float seconds) { Frames(Mathf.Max(1, Mathf.RoundToInt(seconds / Time.deltaTime))); }
+
+	// the object named NAME or parent/child path, an active one first
+	public static GameObject Find (string name) {
+		string[] parts = name.Split('/');
+		var found = EngineHost.Objects.Where(g => {
+			Transform t = g.transform;
+			for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
+				if (t == null || t.name != parts[i]) return false;
+			return true;
+		}).ToList();
+		return found.FirstOrDefault(g => g.activeInHierarchy) ?? found.FirstOrDefault();
+	}
+
+	static bool Tappable (GameObject g) {
+		Collider c = g ? g.GetComponent<Collider>() : null;
+		return g && g.activeInHierarchy && (c == null || c.enabled);
+	}
+
+	public bool Tap (string name) {
+		GameObject g = Find(name);
+		if (!Tappable(g)) { Console.WriteLine("nothing to tap: " + name); return false; }
+		g.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		g.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		g.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Frames(1);
+		return true;
+	}
+
+	public void Press (string name, bool down) {
+		GameObject g = Find(name);
+		if (!Tappable(g)) { Console.WriteLine("nothing to tap: " + name); return; }
+		g.SendMessage("OnPress", down, SendMessageOptions.DontRequireReceiver);
+		Frames(1);
+	}
+
+	// one finger: down on NAME (or on empty screen for "-"), moved by dx, dy in steps, then up
+	public void Drag (string name, float dx, float dy, int steps = 5) {
+		GameObject g = name == "-" ? null : Find(name);
+		Vector2 at = new Vector2(Screen.width / 2, Screen.height / 4);
+		EasyTouch.Down(g, at);
+		Frames(1);
+		for (int i = 1; i <= steps; i++) {
+			EasyTouch.Move(at + new Vector2(dx, dy) * ((float)i / steps));
+			Frames(1);
+		}
+		EasyTouch.Up();
+		Frames(1);
+	}
+
+	public void Slide (string name, float dx) {
+		GameObject g = Find(name);
+		if (!Tappable(g)) { Console.WriteLine("nothing to tap: " + name); return; }
+		g.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		Frames(1);
+		for (int i = 0; i < 5; i++) {
+			g.SendMessage("OnDrag", new Vector2(dx / 5, 0), SendMessageOptions.DontRequireReceiver);
+			Frames(1);
+		}
+		g.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		Frames(1);
+	}
+
+	public void Center (string name) {
+		GameObject g = Find(name);
+		UICenterOnChild list = g && g.transform.parent ? g.transform.parent.GetComponent<UICenterOnChild>() : null;
+		if (list == null) { Console.WriteLine("not in a centring list: " + name); return; }
+		list.CenterOn(g.transform);
+		Wait(1);
+	}
+
+	public void Key (string key) {
+		EngineHost.PressKey(Enum.Parse<KeyCode>(key.Length == 1 && char.IsDigit(key[0]) ? "Alpha" + key : key, true));
+		Frames(1);
+	}
+
+	public static string Show (string name) {
+		GameObject g = Find(name);
+		if (g == null) return name + ": not found";
+		string s = name + ": " + (g.activeInHierarchy ? "active" : "inactive");
+		UILabel l = g.GetComponent<UILabel>();
+		if (l) s += ", text \"" + l.text.Replace("\n", "\\n") + "\"";
+		UISprite p = g.GetComponent<UISprite>();
+		if (p) s += ", sprite \"" + p.spriteName + "\"";
+		UIRect r = g.GetComponent<UIRect>();
+		if (r) s += ", alpha " + r.alpha.ToString("0.##", CultureInfo.InvariantCulture);
+		UIToggle t = g.GetComponent<UIToggle>();
+		if (t) s += ", toggle " + t.value;
+		UIProgressBar b = g.GetComponent<UIProgressBar>();
+		if (b) s += ", value " + b.value.ToString("0.###", CultureInfo.InvariantCulture);
+		Collider c = g.GetComponent<Collider>();
+		if (c) s += ", collider " + (c.enabled ? "on" : "off");
+		s += ", at " + g.transform.position;
+		if (g.transform.childCount > 0) s += ", children " + string.Join(" ", g.transform.Cast<Transform>().Select(x => x.name));
+		return s;
+	}
+
+	static float F (string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	public void Run (string line) {
+		string[] a = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (a.Length == 0 || a[0].StartsWith("#")) return;
+		try {
+			switch (a[0]) {
+			case "tap": Tap(a[1]); break;
+			case "press": Press(a[1], true); break;
+			case "release": Press(a[1], false); break;
+			case "drag": Drag(a[1], F(a[2]), F(a[3]), a.Length > 4 ? int.Parse(a[4]) : 5); break;
+			case "slide": Slide(a[1], F(a[2])); break;
+			case "center": Center(a[1]); break;
+			case "key": Key(a[1]); break;
+			case "wait": Wait(F(a[1])); break;
+			case "show": foreach (string n in a.Skip(1)) Console.WriteLine(Show(n)); break;
+			default: Console.WriteLine("unknown command: " + a[0]); break;
+			}
+		} catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException) {
+			Console.WriteLine("bad command: " + line);
+		}
+	}
+
+	static void Main (string[] args) {
+		string data = System.IO.Path.Combine(Environment.CurrentDirectory, "save");
+		int seed = Environment.TickCount;
+		bool range = false;
+		for (int i = 0; i < args.Length; i++) {
+			if (args[i] == "--data") data = System.IO.Path.GetFullPath(args[++i]);
+			else if (args[i] == "--seed") seed = int.Parse(args[++i]);
+			else if (args[i] == "--range") range = true;
+		}
+		Host host = Start(data, seed, range);
+		string line;
+		while ((line = Console.ReadLine()) != null) host.Run(line);
+	}
+}

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using Xunit;
+
+public class StartTests : GameTest {
+
+	[Fact]
+	public void FirstStartSavesTheDefaultsAndTheNextLoadsThem () {
+		Start();
+		Assert.Equal("2000", Text("kolikotLabel"));
+		Assert.Equal("0", Text("tahdetLabel"));
+		Assert.Equal("720", Text("ratingUilabel"));
+		Assert.Equal("500", Text("powerNappi/hintateksti"));
+		List<string> kiekot = ES2.LoadList<string>("kiekot?encrypt=true&password=kiekot");
+		Assert.Single(kiekot);
+		Assert.Contains(",midrange,", kiekot[0]);
+		Assert.Equal(2, Find("kiekotUiGrid").transform.childCount);
+
+		ES2.Save(1234, "kolikot?encrypt=true&password=kolikot");
+		Start();
+		Assert.Equal("1234", Text("kolikotLabel"));
+		Assert.Equal(kiekot, ES2.LoadList<string>("kiekot?encrypt=true&password=kiekot"));
+	}
+}
