@@ -57,6 +57,11 @@ public static class SceneBuilder {
 		{ "pelaajavalikkoTahdet", "holeTiedot" }, { "pelaajavalikkoRoundRata", "roundTiedot" }, { "pelaajavalikkoRoundHoles", "roundTiedot" },
 		{ "pelaajavalikkoRoundRecord", "roundTiedot" }, { "holeTiedot", "pelaajavalikko" }, { "roundTiedot", "pelaajavalikko" }
 	};
+	// fields that hold another component of an object the scene already names
+	static readonly Dictionary<string, string> alias = new Dictionary<string, string> {
+		{ "startHoleNappiUiwidget", "startHoleNappi" }, { "startRoundNappiUiwidget", "startRoundNappi" }, { "throwImageUipanel", "throwImage" },
+		{ "throwImageCollider", "throwImage" }
+	};
 	// objects the scene held inactive at the start
 	static readonly string[] hidden = {
 		"kiekkokauppavalikko", "kiekontiedotvalikko", "leaderboardvalikko", "leaderboardGameservicesPopup", "latausruutu", "valikkoonruutu",
@@ -308,6 +313,7 @@ public static class SceneBuilder {
 			return o;
 		}
 		GameObject g;
+		if (share && alias.ContainsKey(name)) name = alias[name];
 		if (!share || !named.TryGetValue(name, out g)) {
 			g = Obj(name, Parent(name, at));
 			if (share) named[name] = g;
