@@ -33,8 +33,8 @@ public static class SceneBuilder {
 		{ "optimalPutterPower", new float[] { 0, 0, 60, 20, 120, 40 } }, { "optimalMidrangePower", new float[] { 0, 0, 80, 20, 160, 40 } },
 		{ "optimalFairwaydriverPower", new float[] { 0, 0, 100, 20, 200, 40 } }, { "optimalDriverPower", new float[] { 0, 0, 120, 20, 240, 40 } },
 		{ "optimalThrowPower", new float[] { 0, 5, 50, 20, 100, 29, 150, 36, 200, 42 } }, { "distanceAnimationCurve", new float[] { 10, 35, 20, 70, 35, 120 } },
-		{ "liftAnimationCurve", new float[] { -30, -0.6f, -5, 0.1f, 0, 0.3f, 10, 0.8f, 25, 1.1f, 45, 0.7f, 90, 0 } },
-		{ "dragAnimationCurve", new float[] { -90, 1.5f, 0, 0.1f, 90, 1.5f } }, { "rollAnimationCurve", new float[] { -30, 0, 30, 0 } },
+		{ "liftAnimationCurve", new float[] { -90, 0, -30, -0.4f, -15, 0.6f, -10, 1, 0, 1.25f, 10, 1.6f, 25, 1.8f, 45, 1.1f, 90, 0 } },
+		{ "dragAnimationCurve", new float[] { -90, 0.6f, -30, 0.1f, 0, 0.02f, 30, 0.1f, 90, 0.6f } }, { "rollAnimationCurve", new float[] { -30, 0, 30, 0 } },
 		{ "aviar", new float[] { -30, 0, 30, 0 } }, { "putterLift", new float[] { -30, -0.6f, 0, 0.3f, 25, 1.1f, 90, 0 } },
 		{ "putterDrag", new float[] { -90, 1.5f, 0, 0.1f, 90, 1.5f } }
 	};
@@ -109,16 +109,18 @@ public static class SceneBuilder {
 		Physics.IgnoreLayerCollision(0, UiLayer);
 
 		// the player first: ThrowControl starts before Peli, which calls it
-		GameObject pelaaja = Root("pelaaja", typeof(LookAtConstraint));
-		pelaaja.GetComponent<LookAtConstraint>().enabled = false;
-		GameObject thrower = Obj("Thrower", pelaaja, typeof(ThrowControl));
+		// the model `player` walks to the disc and turns to aim: the thrower, hand, camera and aim target go with it
+		GameObject pelaaja = Root("pelaaja");
+		GameObject player = Obj("player", pelaaja, typeof(Animator), typeof(MeshRenderer), typeof(LookAtConstraint));
+		player.GetComponent<LookAtConstraint>().enabled = false;
+		GameObject thrower = Obj("Thrower", player, typeof(ThrowControl));
 		thrower.tag = "Thrower";
 		thrower.transform.localPosition = new Vector3(0, 1, 0);
-		GameObject player = Obj("player", pelaaja, typeof(Animator), typeof(MeshRenderer));
 		GameObject hand = Obj("discInHand", player);
 		hand.transform.localPosition = new Vector3(0.25f, 1.1f, 0.3f);
 		GameObject disc = Obj("kiekko", hand, typeof(Rigidbody), typeof(DontGoThroughThings), typeof(kiekko));
 		disc.GetComponent<Rigidbody>().isKinematic = true;
+		disc.GetComponent<kiekko>().enabled = false;
 		Obj("colliders", disc, typeof(BoxCollider)).transform.localScale = new Vector3(0.21f, 0.03f, 0.21f);
 		Obj("rollerColliders", disc, typeof(BoxCollider)).transform.localScale = new Vector3(0.03f, 0.21f, 0.21f);
 		Obj("trail", disc, typeof(TrailRenderer));
@@ -126,10 +128,10 @@ public static class SceneBuilder {
 		model.transform.SetParent(disc.transform, false);
 		model.SetActive(true);
 		Set(disc.GetComponent<kiekko>(), "kiekontiedot", model.GetComponent<kiekonTiedot>());
-		GameObject cam = Obj("targetCamera", pelaaja, typeof(Camera), typeof(SmoothLookAtConstraint));
+		GameObject cam = Obj("targetCamera", player, typeof(Camera), typeof(SmoothLookAtConstraint));
 		cam.transform.localPosition = new Vector3(-0.75f, 1.5f, -2);
 		cam.GetComponent<SmoothLookAtConstraint>().target = disc.transform;
-		GameObject aim = Obj("aimTarget", pelaaja);
+		GameObject aim = Obj("aimTarget", player);
 		GameObject projector = Obj("projector", aim, typeof(Projector));
 		GameObject throwImage = Obj("throwImage", thrower, typeof(UIPanel), typeof(BoxCollider), typeof(UnitHUD));
 		throwImage.layer = UiLayer;
