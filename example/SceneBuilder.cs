@@ -29,7 +29,7 @@ public static class SceneBuilder {
 	// keys (time, value, ...) of the inspector's curves, by field name
 	static readonly Dictionary<string, float[]> curves = new Dictionary<string, float[]> {
 		{ "reachThrowPower", new float[] { 0, 1, 1, 1 } }, { "smoothThrowPower", new float[] { 0, 1, 300, 1 } },
-		{ "optimalPuttPower", new float[] { 0, 2, 2, 3.5f, 15, 9 } },
+		{ "optimalPuttPower", new float[] { 0, 3, 2, 5, 5, 8.5f, 10, 13, 15, 17 } },
 		{ "optimalPutterPower", new float[] { 0, 0, 60, 20, 120, 40 } }, { "optimalMidrangePower", new float[] { 0, 0, 80, 20, 160, 40 } },
 		{ "optimalFairwaydriverPower", new float[] { 0, 0, 100, 20, 200, 40 } }, { "optimalDriverPower", new float[] { 0, 0, 120, 20, 240, 40 } },
 		{ "optimalThrowPower", new float[] { 0, 5, 50, 20, 100, 29, 150, 36, 200, 42 } }, { "distanceAnimationCurve", new float[] { 10, 35, 20, 70, 35, 120 } },
@@ -60,7 +60,7 @@ public static class SceneBuilder {
 	// fields that hold another component of an object the scene already names
 	static readonly Dictionary<string, string> alias = new Dictionary<string, string> {
 		{ "startHoleNappiUiwidget", "startHoleNappi" }, { "startRoundNappiUiwidget", "startRoundNappi" }, { "throwImageUipanel", "throwImage" },
-		{ "throwImageCollider", "throwImage" }
+		{ "throwImageCollider", "throwImage" }, { "tapInNappi", "tapInButton" }
 	};
 	// objects the scene held inactive at the start
 	static readonly string[] hidden = {
@@ -260,11 +260,13 @@ public static class SceneBuilder {
 		}
 		foreach (string hnd in new[] { "left", "right" })
 			((tutorialSelectHandButton)Add(Obj("hand_" + hnd, named["katisyysvalikko"]), typeof(tutorialSelectHandButton))).hand = hnd;
+		Add(named["tapInButton"], typeof(tapInButton));
 		foreach (Type t in Game.GetTypes())
 			if (typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && Clickable(t) && !prefabOnly.Contains(t.Name)
 				&& !EngineHost.Objects.Any(g => g.GetComponent(t) != null))
 				Obj(t.Name, Parent(t.Name, valikotGo), t);
 		Share(named["useDiscButton"] = FindIn(valikotGo, "useDiscButton"), "usediscNappi");
+		named["tapInButton"].transform.SetParent(named["pelivalikko"].transform, false);
 		WireAll();
 		foreach (string n in hidden) if (named.ContainsKey(n)) named[n].SetActive(false);
 
@@ -528,8 +530,8 @@ public static class SceneBuilder {
 			GameObject p = Obj(part, kori);
 			Tag(p, part);
 			GameObject box = Obj(part == "ketjut" ? "ketju" : "levy", p, typeof(BoxCollider));
-			box.transform.localPosition = new Vector3(0, part == "ketjut" ? 1.2f : 0.55f, 0);
-			box.transform.localScale = part == "ketjut" ? new Vector3(0.25f, 0.5f, 0.25f) : new Vector3(0.6f, 0.05f, 0.6f);
+			box.transform.localPosition = new Vector3(0, part == "ketjut" ? 0.975f : 0.525f, 0);
+			box.transform.localScale = part == "ketjut" ? new Vector3(0.4f, 0.85f, 0.4f) : new Vector3(0.7f, 0.05f, 0.7f);
 		}
 		Obj("unithud", kori).transform.localPosition = new Vector3(0, 2, 0);
 		roots.Add(kori);
@@ -555,15 +557,16 @@ public static class SceneBuilder {
 			}
 			if (vayla % 3 == 2) {
 				roots.Add(Tree("puu", new Vector3(-8, 0, length * 0.4f), false));
-				roots.Add(Tree("lehtipuu", new Vector3(8, 0, length * 0.6f), true));
+				roots.Add(Tree("lehtipuu", new Vector3(1.5f, 0, 25), true));
 			}
 			if (vayla % 4 == 3) {
-				GameObject water = Root("vesi", typeof(BoxCollider));
+				GameObject lake = Root("lampi");
+				GameObject water = Obj("vesi", lake, typeof(BoxCollider));
 				Tag(water, "water");
 				water.GetComponent<BoxCollider>().isTrigger = true;
 				water.transform.position = new Vector3(-30, -0.3f, length / 2);
 				water.transform.localScale = new Vector3(20, 1, 40);
-				roots.Add(water);
+				roots.Add(lake);
 			}
 		}
 		tee.transform.rotation = Quaternion.LookRotation(new Vector3(basket.x, 0, basket.z));
@@ -582,8 +585,8 @@ public static class SceneBuilder {
 		if (leaves) {
 			GameObject crown = Obj("lehdet", t, typeof(BoxCollider));
 			crown.GetComponent<BoxCollider>().isTrigger = true;
-			crown.transform.localPosition = new Vector3(0, 5, 0);
-			crown.transform.localScale = new Vector3(5, 4, 5);
+			crown.transform.localPosition = new Vector3(0, 4.5f, 0);
+			crown.transform.localScale = new Vector3(5, 5, 5);
 		}
 		return t;
 	}

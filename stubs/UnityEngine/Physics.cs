@@ -136,6 +136,15 @@ namespace UnityEngine {
 			return any;
 		}
 
+		// a hit takes the speed into the surface n, and friction takes as much times Friction off the speed along it
+		static Vector3 Hit(Vector3 v, Vector3 n) {
+			float vn = Vector3.Dot(v, n);
+			if (vn >= 0f) return v;
+			Vector3 t = v - n * vn;
+			float s = t.magnitude;
+			return s > 0f ? t * (Mathf.Max(0f, s + Friction * vn) / s) : t;
+		}
+
 		internal static void Simulate(float dt) {
 			List<Collider> all = new List<Collider>();
 			Dictionary<Collider, Rigidbody> owner = new Dictionary<Collider, Rigidbody>();
@@ -162,7 +171,7 @@ namespace UnityEngine {
 						if (first < 1f) {
 							Vector3 rest = move * (1f - first);
 							move = move * first + rest - hn * Vector3.Dot(rest, hn);
-							v -= hn * Mathf.Min(0f, Vector3.Dot(v, hn));
+							v = Hit(v, hn);
 						}
 						min += move;
 						max += move;
@@ -193,7 +202,7 @@ namespace UnityEngine {
 							min += push;
 							max += push;
 							n = push.normalized;
-							b.v -= n * Mathf.Min(0f, Vector3.Dot(b.v, n));
+							b.v = Hit(b.v, n);
 						}
 						if (Overlap(min, max, a, z, Skin)) {
 							now[(b, c, false)] = mine;
