@@ -109,14 +109,14 @@ public static class SceneBuilder {
 		Physics.IgnoreLayerCollision(0, UiLayer);
 
 		// the player first: ThrowControl starts before Peli, which calls it
-		// the model `player` walks to the disc and turns to aim: the thrower, hand, camera and aim target go with it
-		GameObject pelaaja = Root("pelaaja");
-		GameObject player = Obj("player", pelaaja, typeof(Animator), typeof(MeshRenderer), typeof(LookAtConstraint));
-		player.GetComponent<LookAtConstraint>().enabled = false;
-		GameObject thrower = Obj("Thrower", player, typeof(ThrowControl));
+		// the animated player is the thrower's `player` and Peli's `pelaaja`: placed on the tee, walks to the disc,
+		// turns to aim; the thrower, hand, camera and aim target go with it
+		GameObject pelaaja = Root("pelaaja", typeof(Animator), typeof(MeshRenderer), typeof(LookAtConstraint));
+		pelaaja.GetComponent<LookAtConstraint>().enabled = false;
+		GameObject thrower = Obj("Thrower", pelaaja, typeof(ThrowControl));
 		thrower.tag = "Thrower";
 		thrower.transform.localPosition = new Vector3(0, 1, 0);
-		GameObject hand = Obj("discInHand", player);
+		GameObject hand = Obj("discInHand", pelaaja);
 		hand.transform.localPosition = new Vector3(0.25f, 1.1f, 0.3f);
 		GameObject disc = Obj("kiekko", hand, typeof(Rigidbody), typeof(DontGoThroughThings), typeof(kiekko));
 		disc.GetComponent<Rigidbody>().isKinematic = true;
@@ -128,10 +128,10 @@ public static class SceneBuilder {
 		model.transform.SetParent(disc.transform, false);
 		model.SetActive(true);
 		Set(disc.GetComponent<kiekko>(), "kiekontiedot", model.GetComponent<kiekonTiedot>());
-		GameObject cam = Obj("targetCamera", player, typeof(Camera), typeof(SmoothLookAtConstraint));
+		GameObject cam = Obj("targetCamera", pelaaja, typeof(Camera), typeof(SmoothLookAtConstraint));
 		cam.transform.localPosition = new Vector3(-0.75f, 1.5f, -2);
 		cam.GetComponent<SmoothLookAtConstraint>().target = disc.transform;
-		GameObject aim = Obj("aimTarget", player);
+		GameObject aim = Obj("aimTarget", pelaaja);
 		GameObject projector = Obj("projector", aim, typeof(Projector));
 		GameObject throwImage = Obj("throwImage", thrower, typeof(UIPanel), typeof(BoxCollider), typeof(UnitHUD));
 		throwImage.layer = UiLayer;
@@ -148,7 +148,7 @@ public static class SceneBuilder {
 			b.aimTargetUi = aimUi.transform;
 		}
 		Obj("tuuliNuoli", thrower, typeof(MeshRenderer));
-		Share(pelaaja, "pelaaja"); Share(player, "player"); Share(hand, "discInHand"); Share(disc, "kiekko", "kiekkoTransform");
+		Share(pelaaja, "pelaaja", "player"); Share(hand, "discInHand"); Share(disc, "kiekko", "kiekkoTransform");
 		Share(disc.transform.Find("trail").gameObject, "kiekkoTrail"); Share(disc.transform.Find("colliders").gameObject, "kiekkoCollider");
 		Share(disc.transform.Find("rollerColliders").gameObject, "rollerCollider"); Share(cam, "targetCamera", "pelaajakamera");
 		Share(aim, "aimTarget"); Share(throwImage, "throwImage"); Share(aimUi, "aimTargetUi"); Share(powerButtons, "powerButton");
@@ -430,7 +430,7 @@ public static class SceneBuilder {
 		k.discGlide = float.Parse(a[5]);
 		k.discTurn = float.Parse(a[6]);
 		k.discFade = float.Parse(a[7]);
-		k.discTurnEffect = 0.15f + k.discTurn * 0.015f;
+		k.discTurnEffect = 0.06f + k.discTurn * 0.02f;
 		k.discFadeEffect = k.discFade * 0.5f;
 		k.mesh = Obj("mesh", g, typeof(MeshRenderer));
 		Obj("stamp", k.mesh, typeof(MeshRenderer));

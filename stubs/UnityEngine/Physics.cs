@@ -136,13 +136,14 @@ namespace UnityEngine {
 			return any;
 		}
 
-		// a hit takes the speed into the surface n, and friction takes as much times Friction off the speed along it
+		// a hit takes the speed into the surface n, and friction takes as much times Friction off the level speed
+		// along it (a body still slides down a wall)
 		static Vector3 Hit(Vector3 v, Vector3 n) {
 			float vn = Vector3.Dot(v, n);
 			if (vn >= 0f) return v;
 			Vector3 t = v - n * vn;
-			float s = t.magnitude;
-			return s > 0f ? t * (Mathf.Max(0f, s + Friction * vn) / s) : t;
+			float s = new Vector2(t.x, t.z).magnitude, f = s > 0f ? Mathf.Max(0f, s + Friction * vn) / s : 0f;
+			return new Vector3(t.x * f, t.y, t.z * f);
 		}
 
 		internal static void Simulate(float dt) {
