@@ -531,7 +531,7 @@ public static class SceneBuilder {
 			Tag(p, part);
 			GameObject box = Obj(part == "ketjut" ? "ketju" : "levy", p, typeof(BoxCollider));
 			box.transform.localPosition = new Vector3(0, part == "ketjut" ? 0.975f : 0.525f, 0);
-			box.transform.localScale = part == "ketjut" ? new Vector3(0.4f, 0.85f, 0.4f) : new Vector3(0.7f, 0.05f, 0.7f);
+			box.transform.localScale = part == "ketjut" ? new Vector3(0.5f, 0.85f, 0.5f) : new Vector3(0.8f, 0.05f, 0.8f);
 		}
 		Obj("unithud", kori).transform.localPosition = new Vector3(0, 2, 0);
 		roots.Add(kori);
