@@ -105,6 +105,7 @@ public class Host {
 		if (l) s += ", text \"" + l.text.Replace("\n", "\\n") + "\"";
 		UISprite p = g.GetComponent<UISprite>();
 		if (p) s += ", sprite \"" + p.spriteName + "\"";
+		if (p && p.color != Color.white) { Color32 c32 = p.color; s += ", color " + c32.r.ToString("X2") + c32.g.ToString("X2") + c32.b.ToString("X2"); }
 		UIRect r = g.GetComponent<UIRect>();
 		if (r) s += ", alpha " + r.alpha.ToString("0.##", CultureInfo.InvariantCulture);
 		UIToggle t = g.GetComponent<UIToggle>();
@@ -114,6 +115,7 @@ public class Host {
 		Collider c = g.GetComponent<Collider>();
 		if (c) s += ", collider " + (c.enabled ? "on" : "off");
 		s += ", at " + g.transform.position;
+		if (g.transform.localScale != Vector3.one) s += ", scale " + g.transform.localScale;
 		if (g.transform.childCount > 0) s += ", children " + string.Join(" ", g.transform.Cast<Transform>().Select(x => x.name));
 		return s;
 	}

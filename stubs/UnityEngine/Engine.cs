@@ -48,6 +48,7 @@ namespace UnityEngine
 			Input.pressed.Clear(); Input.held.Clear(); Input.down.Clear(); Input.up.Clear();
 			gameTime = fixedTime = 0; frame = 0;
 			Time.timeScale = 1;
+			MasterAudio.Reset();
 		}
 
 		public static void Frame ()
