@@ -255,6 +255,7 @@ public static class SceneBuilder {
 			GameObject row = Obj("rivi_" + i, named["leaderboardvalikko"]);
 			leaderboard.leaderboardarray.Add(new Leaderboard.leaderboardArray { rivi = row, player = (UILabel)Add(Obj("player", row), typeof(UILabel)),
 				tulos = (UILabel)Add(Obj("tulos", row), typeof(UILabel)), oma = Obj("oma", row) });
+			leaderboard.leaderboardarray[i].oma.SetActive(false);
 		}
 		foreach (string hnd in new[] { "left", "right" })
 			((tutorialSelectHandButton)Add(Obj("hand_" + hnd, named["katisyysvalikko"]), typeof(tutorialSelectHandButton))).hand = hnd;
@@ -263,6 +264,7 @@ public static class SceneBuilder {
 				&& !EngineHost.Objects.Any(g => g.GetComponent(t) != null))
 				Obj(t.Name, Parent(t.Name, valikotGo), t);
 		Share(named["useDiscButton"] = FindIn(valikotGo, "useDiscButton"), "usediscNappi");
+		FindIn(valikotGo, "openRatingLeaderboardButton").GetComponent<openRatingLeaderboardButton>().leaderboardNimi = "rating";
 		WireAll();
 		foreach (string n in hidden) if (named.ContainsKey(n)) named[n].SetActive(false);
 

@@ -84,8 +84,10 @@ public class UM_GameServiceManager : SA_Singleton<UM_GameServiceManager>
 		if (OnPlayerConnected != null) OnPlayerConnected();
 	}
 
+	// A board by id; none given (as when connecting before any board was asked for) is an empty, unnamed one.
 	UM_Leaderboard Board (string id)
 	{
+		id = id ?? "";
 		if (!boards.ContainsKey(id)) boards[id] = new UM_Leaderboard { Id = id };
 		return boards[id];
 	}
@@ -115,6 +117,7 @@ public class UM_GameServiceManager : SA_Singleton<UM_GameServiceManager>
 
 	public void ShowLeaderBoardUI (string leaderboardId)
 	{
+		if (!IsConnected) { Debug.Log("UM_GameServiceManager: leaderboard " + leaderboardId + " not shown: not connected"); return; }
 		Debug.Log("UM_GameServiceManager: leaderboard " + leaderboardId);
 		int rank = 1;
 		foreach (UM_Score s in Board(leaderboardId).GetScoresList(UM_TimeSpan.ALL_TIME, UM_CollectionType.GLOBAL))

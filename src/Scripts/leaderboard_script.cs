@@ -109,7 +109,7 @@ public class Leaderboard : MonoBehaviour
 
     public void LoadScores()
     {
-		SA_Singleton<UM_GameServiceManager>.Instance.LoadTopScores("rata01", 10, UM_TimeSpan.ALL_TIME, UM_CollectionType.GLOBAL);
+		SA_Singleton<UM_GameServiceManager>.Instance.LoadTopScores("greenhill_am", 10, UM_TimeSpan.ALL_TIME, UM_CollectionType.GLOBAL);
     }
 
 	[System.Serializable]
