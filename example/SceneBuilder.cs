@@ -257,6 +257,7 @@ public static class SceneBuilder {
 			GameObject row = Obj("rivi_" + i, named["leaderboardvalikko"]);
 			leaderboard.leaderboardarray.Add(new Leaderboard.leaderboardArray { rivi = row, player = (UILabel)Add(Obj("player", row), typeof(UILabel)),
 				tulos = (UILabel)Add(Obj("tulos", row), typeof(UILabel)), oma = Obj("oma", row) });
+			leaderboard.leaderboardarray[i].oma.SetActive(false);
 		}
 		foreach (string hnd in new[] { "left", "right" })
 			((tutorialSelectHandButton)Add(Obj("hand_" + hnd, named["katisyysvalikko"]), typeof(tutorialSelectHandButton))).hand = hnd;
@@ -267,6 +268,7 @@ public static class SceneBuilder {
 				Obj(t.Name, Parent(t.Name, valikotGo), t);
 		Share(named["useDiscButton"] = FindIn(valikotGo, "useDiscButton"), "usediscNappi");
 		named["tapInButton"].transform.SetParent(named["pelivalikko"].transform, false);
+		FindIn(valikotGo, "openRatingLeaderboardButton").GetComponent<openRatingLeaderboardButton>().leaderboardNimi = "rating";
 		WireAll();
 		foreach (string n in hidden) if (named.ContainsKey(n)) named[n].SetActive(false);
 
