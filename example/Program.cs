@@ -78,7 +78,7 @@ public class Host {
 		Frames(1);
 		for (int i = 0; i < 5; i++) {
 			g.SendMessage("OnDrag", new Vector2(dx / 5, 0), SendMessageOptions.DontRequireReceiver);
-			Frames(1);
+			Wait(0.1f);
 		}
 		g.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		Frames(1);
@@ -113,7 +113,7 @@ public class Host {
 		if (b) s += ", value " + b.value.ToString("0.###", CultureInfo.InvariantCulture);
 		Collider c = g.GetComponent<Collider>();
 		if (c) s += ", collider " + (c.enabled ? "on" : "off");
-		s += ", at " + g.transform.position;
+		s += ", at " + g.transform.position + ", turned " + g.transform.eulerAngles;
 		if (g.transform.childCount > 0) s += ", children " + string.Join(" ", g.transform.Cast<Transform>().Select(x => x.name));
 		return s;
 	}

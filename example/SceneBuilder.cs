@@ -109,12 +109,13 @@ public static class SceneBuilder {
 		Physics.IgnoreLayerCollision(0, UiLayer);
 
 		// the player first: ThrowControl starts before Peli, which calls it
-		GameObject pelaaja = Root("pelaaja", typeof(LookAtConstraint));
+		// the thrower turns, moves and mirrors `player` with all it holds: the root, animated (the model is its child)
+		GameObject pelaaja = Root("pelaaja", typeof(LookAtConstraint), typeof(Animator), typeof(MeshRenderer));
 		pelaaja.GetComponent<LookAtConstraint>().enabled = false;
 		GameObject thrower = Obj("Thrower", pelaaja, typeof(ThrowControl));
 		thrower.tag = "Thrower";
 		thrower.transform.localPosition = new Vector3(0, 1, 0);
-		GameObject player = Obj("player", pelaaja, typeof(Animator), typeof(MeshRenderer));
+		GameObject player = Obj("player", pelaaja);
 		GameObject hand = Obj("discInHand", player);
 		hand.transform.localPosition = new Vector3(0.25f, 1.1f, 0.3f);
 		GameObject disc = Obj("kiekko", hand, typeof(Rigidbody), typeof(DontGoThroughThings), typeof(kiekko));
@@ -146,7 +147,7 @@ public static class SceneBuilder {
 			b.aimTargetUi = aimUi.transform;
 		}
 		Obj("tuuliNuoli", thrower, typeof(MeshRenderer));
-		Share(pelaaja, "pelaaja"); Share(player, "player"); Share(hand, "discInHand"); Share(disc, "kiekko", "kiekkoTransform");
+		Share(pelaaja, "pelaaja", "player"); Share(hand, "discInHand"); Share(disc, "kiekko", "kiekkoTransform");
 		Share(disc.transform.Find("trail").gameObject, "kiekkoTrail"); Share(disc.transform.Find("colliders").gameObject, "kiekkoCollider");
 		Share(disc.transform.Find("rollerColliders").gameObject, "rollerCollider"); Share(cam, "targetCamera", "pelaajakamera");
 		Share(aim, "aimTarget"); Share(throwImage, "throwImage"); Share(aimUi, "aimTargetUi"); Share(powerButtons, "powerButton");
