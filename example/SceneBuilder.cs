@@ -50,7 +50,8 @@ public static class SceneBuilder {
 		{ "tuloskolikkomaara", "tuloskolikot" }, { "tulosTapToSkip", "tulosvalikko" }, { "tuloksettaulukkoRata", "tuloksettaulukko" },
 		{ "tuloksetkolikkomaara", "tuloksettaulukko" }, { "katisyysvalikkotausta", "katisyysvalikko" }, { "katisyysvalikkoOhjeikkuna", "katisyysvalikko" },
 		{ "katisyysvalikkoJatkoohjeikkuna", "katisyysvalikko" }, { "katisyysvalikkoJatkoohjeNuoli", "katisyysvalikko" },
-		{ "closeHandTutorialButton", "katisyysvalikko" }, { "showTutorialButton", "tutorialvalikko" }, { "closeTutorialButton", "tutorialvalikko" },
+		{ "closeHandTutorialButton", "katisyysvalikko" }, { "showTutorialButton", "tutorialAloitusohjeIkkuna" },
+		{ "closeTutorialButton", "tutorialAloitusohjeJatkoikkuna" }, { "tutorialAloitusohjeIkkuna", "tutorialvalikko" }, { "tutorialAloitusohjeJatkoikkuna", "tutorialvalikko" },
 		{ "restartButton", "pelivalikko" }, { "backToMenuButton", "pelivalikko" }, { "aimButton", "pelivalikko" }, { "backDownButton", "pelivalikko" },
 		{ "puttingStyleButton", "pelivalikko" }, { "howToAimButton", "pelivalikko" }, { "howToThrowButton", "pelivalikko" }, { "tapInButton", "pelivalikko" },
 		{ "backFromLeaderboardNappi", "leaderboardvalikko" }, { "pelaajavalikkoHoleRata", "holeTiedot" }, { "pelaajavalikkoHole", "holeTiedot" },
@@ -66,7 +67,7 @@ public static class SceneBuilder {
 	static readonly string[] hidden = {
 		"kiekkokauppavalikko", "kiekontiedotvalikko", "leaderboardvalikko", "leaderboardGameservicesPopup", "latausruutu", "valikkoonruutu",
 		"introvalikko", "pelivalikko", "tutorialvalikko", "optionspopup", "howtoplaypopup", "tuloksettaulukko", "buyDiscEffect", "star1Effect",
-		"star2Effect", "star3Effect", "startHoleNappi", "startRoundNappi", "tapInButton", "ruutuCollider", "holeTiedot", "roundTiedot", "tuuli01"
+		"star2Effect", "star3Effect", "startHoleNappi", "startRoundNappi", "tapInButton", "ruutuCollider", "holeTiedot", "roundTiedot", "tuuli01", "tutorialAloitusohjeJatkoikkuna", "tutorialIcon"
 	};
 	// classes that only live on the prefabs
 	static readonly HashSet<string> prefabOnly = new HashSet<string> { "discColor", "discInfoButton", "discInfoViewButton", "UIToggleFavourite", "UIToggleBag" };
