@@ -67,7 +67,8 @@ public static class SceneBuilder {
 	static readonly string[] hidden = {
 		"kiekkokauppavalikko", "kiekontiedotvalikko", "leaderboardvalikko", "leaderboardGameservicesPopup", "latausruutu", "valikkoonruutu",
 		"introvalikko", "pelivalikko", "tutorialvalikko", "optionspopup", "howtoplaypopup", "tuloksettaulukko", "buyDiscEffect", "star1Effect",
-		"star2Effect", "star3Effect", "startHoleNappi", "startRoundNappi", "tapInButton", "ruutuCollider", "holeTiedot", "roundTiedot", "tuuli01", "tutorialAloitusohjeJatkoikkuna", "tutorialIcon"
+		"star2Effect", "star3Effect", "startHoleNappi", "startRoundNappi", "tapInButton", "ruutuCollider", "holeTiedot", "roundTiedot", "tuuli01",
+		"tutorialAloitusohjeJatkoikkuna", "tutorialIcon"
 	};
 	// classes that only live on the prefabs
 	static readonly HashSet<string> prefabOnly = new HashSet<string> { "discColor", "discInfoButton", "discInfoViewButton", "UIToggleFavourite", "UIToggleBag" };
@@ -110,13 +111,12 @@ public static class SceneBuilder {
 		Physics.IgnoreLayerCollision(0, UiLayer);
 
 		// the player first: ThrowControl starts before Peli, which calls it
-		// the thrower turns, moves and mirrors `player` with all it holds: the root, animated (the model is its child)
-		GameObject pelaaja = Root("pelaaja", typeof(LookAtConstraint), typeof(Animator), typeof(MeshRenderer));
+		GameObject pelaaja = Root("pelaaja", typeof(LookAtConstraint));
 		pelaaja.GetComponent<LookAtConstraint>().enabled = false;
 		GameObject thrower = Obj("Thrower", pelaaja, typeof(ThrowControl));
 		thrower.tag = "Thrower";
 		thrower.transform.localPosition = new Vector3(0, 1, 0);
-		GameObject player = Obj("player", pelaaja);
+		GameObject player = Obj("player", pelaaja, typeof(Animator), typeof(MeshRenderer));
 		GameObject hand = Obj("discInHand", player);
 		hand.transform.localPosition = new Vector3(0.25f, 1.1f, 0.3f);
 		GameObject disc = Obj("kiekko", hand, typeof(Rigidbody), typeof(DontGoThroughThings), typeof(kiekko));
@@ -148,7 +148,7 @@ public static class SceneBuilder {
 			b.aimTargetUi = aimUi.transform;
 		}
 		Obj("tuuliNuoli", thrower, typeof(MeshRenderer));
-		Share(pelaaja, "pelaaja", "player"); Share(hand, "discInHand"); Share(disc, "kiekko", "kiekkoTransform");
+		Share(pelaaja, "pelaaja"); Share(player, "player"); Share(hand, "discInHand"); Share(disc, "kiekko", "kiekkoTransform");
 		Share(disc.transform.Find("trail").gameObject, "kiekkoTrail"); Share(disc.transform.Find("colliders").gameObject, "kiekkoCollider");
 		Share(disc.transform.Find("rollerColliders").gameObject, "rollerCollider"); Share(cam, "targetCamera", "pelaajakamera");
 		Share(aim, "aimTarget"); Share(throwImage, "throwImage"); Share(aimUi, "aimTargetUi"); Share(powerButtons, "powerButton");
