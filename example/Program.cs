@@ -114,7 +114,8 @@ public class Host {
 		if (b) s += ", value " + b.value.ToString("0.###", CultureInfo.InvariantCulture);
 		Collider c = g.GetComponent<Collider>();
 		if (c) s += ", collider " + (c.enabled ? "on" : "off");
-		s += ", at " + g.transform.position + ", turned " + g.transform.eulerAngles;
+		s += ", at " + g.transform.position;
+		if (g.transform.eulerAngles != Vector3.zero) s += ", turned " + g.transform.eulerAngles;
 		if (g.transform.localScale != Vector3.one) s += ", scale " + g.transform.localScale;
 		if (g.transform.childCount > 0) s += ", children " + string.Join(" ", g.transform.Cast<Transform>().Select(x => x.name));
 		return s;
