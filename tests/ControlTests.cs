@@ -133,15 +133,30 @@ public class ControlTests : GameTest {
 			"05,midrange,400,M3,M3_400,175,1,ff0505,ffffff,0,5000,false,true", "12,driver,Star,Destroyer,Destroyer_star,175,2,ff0505,ffffff,0,5000,false,true" },
 			"kiekot?encrypt=true&password=kiekot");
 		InHole();
-		Assert.Equal("Star\nDestroyer", Text("kiekonNimi"));
+		string picked = Text("kiekonNimi");
+		Assert.EndsWith(Find("kiekko").GetComponentInChildren<kiekonTiedot>().name, picked);
+		Assert.NotEqual("DX\nClassic Aviar", picked);
 		host.Tap("openMyDiscsButton");
-		host.Center("M3_400");
+		host.Center("AviarClassic_dx");
 		host.Tap("useDiscButton");
 		host.Wait(1);
-		Assert.Equal("400\nM3", Text("kiekonNimi"));
+		Assert.Equal("DX\nClassic Aviar", Text("kiekonNimi"));
 		kiekonTiedot disc = Find("kiekko").GetComponentInChildren<kiekonTiedot>();
-		Assert.Equal("M3", disc.name);
-		Assert.Equal(5, disc.discSpeed);
+		Assert.Equal("Classic Aviar", disc.name);
+		Assert.Equal(2, disc.discSpeed);
 		Assert.Same(disc.distanceAnimationCurve, thrower.distanceAnimationCurve);
+
+		host.Drag("throwImage", 0, 400);
+		host.Wait(15);
+		Kiekot bag = Find("Kiekot").GetComponent<Kiekot>();
+		Assert.Equal(0, bag.kaytetynKiekonJarjestysnumero);
+		Assert.True(bag.kiekot[0].wear >= 1);
+		for (int i = 0; i < 8 && Text("tulosteksti") == ""; i++) {
+			if (Find("tapInButton").activeInHierarchy) host.Tap("tapInButton");
+			else host.Drag("throwImage", 0, 300);
+			host.Wait(10);
+		}
+		Assert.NotEqual("", Text("tulosteksti"));
+		Assert.True(float.Parse(ES2.LoadList<string>("kiekot?encrypt=true&password=kiekot")[0].Split(',')[9]) >= 1);
 	}
 }
