@@ -26,7 +26,7 @@ public class ControlTests : GameTest {
 		Transform arrow = Find("windArrow").transform;
 		float arrowY = arrow.localEulerAngles.y, tilt = camera.localEulerAngles.x;
 		host.Drag("-", 200, 0);
-		Assert.InRange(Find("player").transform.eulerAngles.y, 5f, 8f);
+		Assert.InRange(Find("pelaaja").transform.eulerAngles.y, 5f, 8f);
 		Assert.True(Find("aimTarget").transform.position.x > 5);
 		Assert.NotEqual(arrowY, arrow.localEulerAngles.y, 1);
 		host.Drag("-", 0, 200);
