@@ -78,7 +78,7 @@ public class Host {
 		Frames(1);
 		for (int i = 0; i < 5; i++) {
 			g.SendMessage("OnDrag", new Vector2(dx / 5, 0), SendMessageOptions.DontRequireReceiver);
-			Frames(1);
+			Wait(0.1f);
 		}
 		g.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		Frames(1);
@@ -115,6 +115,7 @@ public class Host {
 		Collider c = g.GetComponent<Collider>();
 		if (c) s += ", collider " + (c.enabled ? "on" : "off");
 		s += ", at " + g.transform.position;
+		if (g.transform.eulerAngles != Vector3.zero) s += ", turned " + g.transform.eulerAngles;
 		if (g.transform.localScale != Vector3.one) s += ", scale " + g.transform.localScale;
 		if (g.transform.childCount > 0) s += ", children " + string.Join(" ", g.transform.Cast<Transform>().Select(x => x.name));
 		return s;
