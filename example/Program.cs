@@ -94,7 +94,23 @@ public class Host {
 
 	public void Key (string key) {
 		EngineHost.PressKey(Enum.Parse<KeyCode>(key.Length == 1 && char.IsDigit(key[0]) ? "Alpha" + key : key, true));
-		Frames(1);
+		Frames(2);
+	}
+
+	// the developer's flight test: a disc on the older flight script launched forward at `speed` m/s until it lands;
+	// returns the distance flown, or -1
+	public float Fly (string script, float speed) {
+		MonoBehaviour flight = SceneBuilder.TestField(script);
+		if (flight == null) { Console.WriteLine("no flight script: " + script); return -1; }
+		Vector3 start = flight.transform.position;
+		flight.rigidbody.velocity = flight.transform.forward * speed;
+		float t = 0;
+		while (t < 30 && !(bool)SceneBuilder.Get(flight, "collided")) { Frames(1); t += Time.deltaTime; }
+		float distance = Vector3.Distance(new Vector3(start.x, 0, start.z), new Vector3(flight.transform.position.x, 0, flight.transform.position.z));
+		Console.WriteLine(script + (t < 30 ? " landed " : " still flying ") + distance.ToString("0.0", CultureInfo.InvariantCulture) + " m ahead after "
+			+ t.ToString("0.00", CultureInfo.InvariantCulture) + " s");
+		UnityEngine.Object.Destroy(flight.transform.parent.gameObject);
+		return t < 30 ? distance : -1;
 	}
 
 	public static string Show (string name) {
@@ -111,6 +127,8 @@ public class Host {
 		if (t) s += ", toggle " + t.value;
 		UIProgressBar b = g.GetComponent<UIProgressBar>();
 		if (b) s += ", value " + b.value.ToString("0.###", CultureInfo.InvariantCulture);
+		Peli pe = g.GetComponent<Peli>();
+		if (pe) s += ", state " + pe.state;
 		Collider c = g.GetComponent<Collider>();
 		if (c) s += ", collider " + (c.enabled ? "on" : "off");
 		s += ", at " + g.transform.position;
@@ -132,6 +150,7 @@ public class Host {
 			case "slide": Slide(a[1], F(a[2])); break;
 			case "center": Center(a[1]); break;
 			case "key": Key(a[1]); break;
+			case "fly": Fly(a[1], F(a[2])); break;
 			case "wait": Wait(F(a[1])); break;
 			case "show": foreach (string n in a.Skip(1)) Console.WriteLine(Show(n)); break;
 			default: Console.WriteLine("unknown command: " + a[0]); break;

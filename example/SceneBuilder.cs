@@ -35,8 +35,8 @@ public static class SceneBuilder {
 		{ "optimalThrowPower", new float[] { 0, 5, 50, 20, 100, 29, 150, 36, 200, 42 } }, { "distanceAnimationCurve", new float[] { 10, 35, 20, 70, 35, 120 } },
 		{ "liftAnimationCurve", new float[] { -30, -0.6f, -5, 0.1f, 0, 0.3f, 10, 0.8f, 25, 1.1f, 45, 0.7f, 90, 0 } },
 		{ "dragAnimationCurve", new float[] { -90, 1.5f, 0, 0.1f, 90, 1.5f } }, { "rollAnimationCurve", new float[] { -30, 0, 30, 0 } },
-		{ "aviar", new float[] { -30, 0, 30, 0 } }, { "putterLift", new float[] { -30, -0.6f, 0, 0.3f, 25, 1.1f, 90, 0 } },
-		{ "putterDrag", new float[] { -90, 1.5f, 0, 0.1f, 90, 1.5f } }
+		{ "aviar", new float[] { -30, 0, 30, 0 } }, { "putterLift", new float[] { -30, -0.6f, 0, 0.6f, 25, 1.6f, 90, 0 } },
+		{ "putterDrag", new float[] { -90, 1, -30, 0.08f, 0, 0.04f, 30, 0.08f, 90, 1 } }
 	};
 	// fields the code fills itself (found by tag or lookup): left empty
 	static readonly HashSet<string> skip = new HashSet<string> { "kori", "tuuli", "kierrosvalmisKamera", "kiekontiedot" };
@@ -465,7 +465,7 @@ public static class SceneBuilder {
 		return g;
 	}
 
-	static object Get (object o, string field) { return o.GetType().GetField(field, Fields).GetValue(o); }
+	public static object Get (object o, string field) { return o.GetType().GetField(field, Fields).GetValue(o); }
 
 	// a disc of the player's bag: weight, colours, wear, favourite and bag toggles
 	static GameObject BagCard (string prefab) {
@@ -584,5 +584,25 @@ public static class SceneBuilder {
 			crown.transform.localScale = new Vector3(5, 4, 5);
 		}
 		return t;
+	}
+
+	// ---------- the developer's flight test field ----------
+
+	// flat ground on the fairway layer, far from the menu, and a disc on the older flight script `script` 1 m above its start
+	public static MonoBehaviour TestField (string script) {
+		Type t = Game.GetType(script);
+		if (t == null || !typeof(MonoBehaviour).IsAssignableFrom(t)) return null;
+		GameObject field = Root("testikentta");
+		field.transform.position = new Vector3(1000, 0, 0);
+		GameObject ground = Obj("maa", field, typeof(BoxCollider));
+		ground.layer = FairwayLayer;
+		ground.transform.localPosition = new Vector3(0, -0.5f, 150);
+		ground.transform.localScale = new Vector3(200, 1, 400);
+		GameObject disc = Obj("testikiekko", field, typeof(Rigidbody), typeof(BoxCollider), typeof(DontGoThroughThings), t);
+		disc.GetComponent<BoxCollider>().size = new Vector3(0.21f, 0.03f, 0.21f);
+		disc.transform.localPosition = new Vector3(0, 1, 0);
+		Wire(disc.GetComponent(t), disc, false);
+		field.SetActive(true);
+		return (MonoBehaviour)disc.GetComponent(t);
 	}
 }
