@@ -42,6 +42,23 @@ public class DeveloperTests : GameTest {
 		Assert.Equal("1", ES2.LoadList<string>(Kiekot)[0].Split(',')[9]);
 	}
 
+	float Throw (bool gust) {
+		Start(3);
+		PlayHole();
+		host.Drag("throwImage", 0, 400);
+		host.Wait(0.3f);
+		if (gust) host.Key("A");
+		string log = Log(() => host.Wait(9));
+		return float.Parse(log.Split("heiton pituus:")[1].Split('\n')[0], System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	[Fact]
+	public void KeyAGivesTheFlyingDiscAWindGust () {
+		float calm = Throw(false);
+		Assert.InRange(calm, 30, 80);
+		Assert.InRange(Throw(true), 10, calm - 1);
+	}
+
 	[Fact]
 	public void TheDebugFlightScriptLogsItsSplitsAndFlightTime () {
 		Start();
