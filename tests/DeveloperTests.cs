@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 public class DeveloperTests : GameTest {
@@ -29,6 +30,8 @@ public class DeveloperTests : GameTest {
 		host.Key("V");
 		Assert.Equal(Peli.State.Alkuvalikko, host.peli.state);
 		Assert.Contains("connection state:UNDEFINED player:", Log(() => host.Key("L")));
+		host.Tap("connectNappi");
+		Assert.Contains("connection state:CONNECTED player:UM_PlayerTemplate", Log(() => host.Key("L")));
 		Assert.True(ES2.Exists(Kiekot));
 		host.Key("Alpha0");
 		Assert.False(ES2.Exists(Kiekot));
@@ -70,5 +73,6 @@ public class DeveloperTests : GameTest {
 		Assert.InRange(flown, 30, 60);
 		Assert.Equal(flown, host.Fly("aviarScript", 25));
 		Assert.True(host.Fly("aviarScript", 15) < flown);
+		Assert.Empty(EngineHost.Exceptions);
 	}
 }
