@@ -590,10 +590,11 @@ public static class SceneBuilder {
 
 	// ---------- the developer's flight test field ----------
 
-	// flat ground on the fairway layer, far from the menu, and a disc on the older flight script `script` 1 m above its start
+	// flat ground on the fairway layer, far from the menu, and a disc on the older flight script `script` (one with
+	// the putter curves, noting its landing in `collided`) 1 m above the ground
 	public static MonoBehaviour TestField (string script) {
 		Type t = Game.GetType(script);
-		if (t == null || !typeof(MonoBehaviour).IsAssignableFrom(t)) return null;
+		if (t == null || t.GetField("putterLift", Fields) == null) return null;
 		GameObject field = Root("testikentta");
 		field.transform.position = new Vector3(1000, 0, 0);
 		GameObject ground = Obj("maa", field, typeof(BoxCollider));
