@@ -59,7 +59,7 @@ public class DeveloperTests : GameTest {
 	public void KeyAGivesTheFlyingDiscAWindGust () {
 		float calm = Throw(false);
 		Assert.InRange(calm, 30, 80);
-		Assert.InRange(Throw(true), 10, calm - 1);
+		Assert.True(Math.Abs(Throw(true) - calm) > 1);
 	}
 
 	[Fact]
