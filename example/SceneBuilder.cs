@@ -35,8 +35,8 @@ public static class SceneBuilder {
 		{ "optimalThrowPower", new float[] { 0, 5, 50, 20, 100, 29, 150, 36, 200, 42 } }, { "distanceAnimationCurve", new float[] { 10, 35, 20, 70, 35, 120 } },
 		{ "liftAnimationCurve", new float[] { -90, 0, -30, -0.4f, -15, 0.6f, -10, 1, 0, 1.25f, 10, 1.6f, 25, 1.8f, 45, 1.1f, 90, 0 } },
 		{ "dragAnimationCurve", new float[] { -90, 0.6f, -30, 0.1f, 0, 0.02f, 30, 0.1f, 90, 0.6f } }, { "rollAnimationCurve", new float[] { -30, 0, 30, 0 } },
-		{ "aviar", new float[] { -30, 0, 30, 0 } }, { "putterLift", new float[] { -30, -0.6f, 0, 0.3f, 25, 1.1f, 90, 0 } },
-		{ "putterDrag", new float[] { -90, 1.5f, 0, 0.1f, 90, 1.5f } }
+		{ "aviar", new float[] { -30, 0, 30, 0 } }, { "putterLift", new float[] { -30, -0.6f, 0, 0.6f, 25, 1.6f, 90, 0 } },
+		{ "putterDrag", new float[] { -90, 1, -30, 0.08f, 0, 0.04f, 30, 0.08f, 90, 1 } }
 	};
 	// fields the code fills itself (found by tag or lookup): left empty
 	static readonly HashSet<string> skip = new HashSet<string> { "kori", "tuuli", "kierrosvalmisKamera", "kiekontiedot" };
@@ -473,7 +473,7 @@ public static class SceneBuilder {
 		return g;
 	}
 
-	static object Get (object o, string field) { return o.GetType().GetField(field, Fields).GetValue(o); }
+	public static object Get (object o, string field) { return o.GetType().GetField(field, Fields).GetValue(o); }
 
 	// a disc of the player's bag: weight, colours, wear, favourite and bag toggles
 	static GameObject BagCard (string prefab) {
@@ -593,5 +593,26 @@ public static class SceneBuilder {
 			crown.transform.localScale = new Vector3(5, 5, 5);
 		}
 		return t;
+	}
+
+	// ---------- the developer's flight test field ----------
+
+	// flat ground on the fairway layer, far from the menu, and a disc on the older flight script `script` (one with
+	// the putter curves, noting its landing in `collided`) 1 m above the ground
+	public static MonoBehaviour TestField (string script) {
+		Type t = Game.GetType(script);
+		if (t == null || t.GetField("putterLift", Fields) == null) return null;
+		GameObject field = Root("testikentta");
+		field.transform.position = new Vector3(1000, 0, 0);
+		GameObject ground = Obj("maa", field, typeof(BoxCollider));
+		ground.layer = FairwayLayer;
+		ground.transform.localPosition = new Vector3(0, -0.5f, 150);
+		ground.transform.localScale = new Vector3(200, 1, 400);
+		GameObject disc = Obj("testikiekko", field, typeof(Rigidbody), typeof(BoxCollider), typeof(DontGoThroughThings), t);
+		disc.GetComponent<BoxCollider>().size = new Vector3(0.21f, 0.03f, 0.21f);
+		disc.transform.localPosition = new Vector3(0, 1, 0);
+		Wire(disc.GetComponent(t), disc, false);
+		field.SetActive(true);
+		return (MonoBehaviour)disc.GetComponent(t);
 	}
 }
