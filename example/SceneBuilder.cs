@@ -48,7 +48,7 @@ public static class SceneBuilder {
 		{ "introvalikkoTulos", "introvalikko" }, { "introvalikkoScore", "introvalikko" }, { "introTapToPlay", "introvalikko" },
 		{ "tulosteksti", "tulosvalikko" }, { "tulostausta", "tulosvalikko" }, { "tulostahdet", "tulosvalikko" }, { "tuloskolikot", "tulosvalikko" },
 		{ "tuloskolikkomaara", "tuloskolikot" }, { "tulosTapToSkip", "tulosvalikko" }, { "tuloksettaulukkoRata", "tuloksettaulukko" },
-		{ "tuloksetkolikkomaara", "tuloksettaulukko" }, { "katisyysvalikkotausta", "katisyysvalikko" }, { "katisyysvalikkoOhjeikkuna", "katisyysvalikko" },
+		{ "tuloksetkolikkomaara", "tuloksettaulukko" }, { "tuloksetBackToMenuNappi", "tuloksettaulukko" }, { "katisyysvalikkotausta", "katisyysvalikko" }, { "katisyysvalikkoOhjeikkuna", "katisyysvalikko" },
 		{ "katisyysvalikkoJatkoohjeikkuna", "katisyysvalikko" }, { "katisyysvalikkoJatkoohjeNuoli", "katisyysvalikko" },
 		{ "closeHandTutorialButton", "katisyysvalikko" }, { "showTutorialButton", "tutorialvalikko" }, { "closeTutorialButton", "tutorialvalikko" },
 		{ "restartButton", "pelivalikko" }, { "backToMenuButton", "pelivalikko" }, { "aimButton", "pelivalikko" }, { "backDownButton", "pelivalikko" },
@@ -268,6 +268,7 @@ public static class SceneBuilder {
 				Obj(t.Name, Parent(t.Name, valikotGo), t);
 		Share(named["useDiscButton"] = FindIn(valikotGo, "useDiscButton"), "usediscNappi");
 		named["tapInButton"].transform.SetParent(named["pelivalikko"].transform, false);
+		Add(named["tuloksetBackToMenuNappi"], typeof(backToMenuButton));
 		FindIn(valikotGo, "openRatingLeaderboardButton").GetComponent<openRatingLeaderboardButton>().leaderboardNimi = "rating";
 		WireAll();
 		foreach (string n in hidden) if (named.ContainsKey(n)) named[n].SetActive(false);
