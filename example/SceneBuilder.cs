@@ -247,10 +247,10 @@ public static class SceneBuilder {
 		for (int i = 0; i < 10; i++) {
 			GameObject row = Obj("kierros_" + i, named["tuloksettaulukko"]);
 			peli.kierrosTulosTaulukko.Add(new Peli.kierrosTulosTaulukkoArray { par = (UILabel)Add(Obj("par", row), typeof(UILabel)),
-				tulos = (UILabel)Add(Obj("tulos", row), typeof(UILabel)), birdie = Obj("birdie", row), bogey = Obj("bogey", row) });
+				tulos = (UILabel)Add(Obj("tulos", row), typeof(UILabel)), birdie = i > 0 ? Obj("birdie", row) : null, bogey = i > 0 ? Obj("bogey", row) : null });
 			peli.kierrosTulosTaulukko[i].par.text = (i == 0 ? peli.radat[0].par : peli.radat[0].levelit[i - 1].par).ToString();
-			peli.kierrosTulosTaulukko[i].birdie.SetActive(false);
-			peli.kierrosTulosTaulukko[i].bogey.SetActive(false);
+			NGUITools.SetActive(peli.kierrosTulosTaulukko[i].birdie, false); // row 0, the total, has no marks
+			NGUITools.SetActive(peli.kierrosTulosTaulukko[i].bogey, false);
 		}
 		var leaderboard = lbGo.GetComponent<Leaderboard>();
 		for (int i = 0; i < 100; i++) {
