@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,7 +13,11 @@ public abstract class GameTest : IDisposable {
 	protected readonly string data = Path.Combine(Path.GetTempPath(), "discgolf-test-" + Guid.NewGuid().ToString("N"));
 	protected Host host;
 
+	// a new process would start with no listeners on the scripts' static events
 	protected Host Start (int seed = 1, bool range = false) {
+		foreach (Type t in typeof(Peli).Assembly.GetTypes().Concat(typeof(EasyTouch).Assembly.GetTypes()))
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+				if (typeof(Delegate).IsAssignableFrom(f.FieldType) && !t.ContainsGenericParameters) f.SetValue(null, null);
 		host = Host.Start(data, seed, range);
 		host.Wait(1);
 		return host;

@@ -35,7 +35,7 @@ public class MenuTests : GameTest {
 		Start();
 		host.Tap("handednessButton");
 		Assert.Equal("Left handed", Text("pelaajakatisyys"));
-		Assert.Equal(-1, Find("player").transform.localScale.x);
+		Assert.Equal(-1, Find("pelaaja").transform.localScale.x);
 		Start();
 		Assert.Equal("Left handed", Text("pelaajakatisyys"));
 		host.Tap("hand_right");
