@@ -518,7 +518,7 @@ public static class SceneBuilder {
 		roots.Add(tee);
 		Vector3 basket = par == 4 ? new Vector3(25, 0, length) : new Vector3(0, 0, length);
 		if (par == 4) {
-			fairway.transform.localScale = new Vector3(60, 1, length + 60);
+			fairway.transform.localScale = new Vector3(100, 1, length + 60);
 			GameObject aimAt = Root("tahtayspaikka");
 			Tag(aimAt, "tahtayspaikka");
 			aimAt.transform.position = new Vector3(0, 0, length * 0.6f);
