@@ -49,6 +49,7 @@ namespace UnityEngine
 			gameTime = fixedTime = 0; frame = 0;
 			Time.timeScale = 1;
 			MasterAudio.Reset();
+			Physics.Reset();
 		}
 
 		public static void Frame ()
