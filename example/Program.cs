@@ -35,14 +35,18 @@ public class Host {
 		return found.FirstOrDefault(g => g.activeInHierarchy) ?? found.FirstOrDefault();
 	}
 
-	static bool Tappable (GameObject g) {
+	// the object a finger can touch: active, its collider (if any) on; else null, and said
+	static GameObject Touchable (string name) {
+		GameObject g = Find(name);
 		Collider c = g ? g.GetComponent<Collider>() : null;
-		return g && g.activeInHierarchy && (c == null || c.enabled);
+		if (g && g.activeInHierarchy && (c == null || c.enabled)) return g;
+		Console.WriteLine("nothing to tap: " + name);
+		return null;
 	}
 
 	public bool Tap (string name) {
-		GameObject g = Find(name);
-		if (!Tappable(g)) { Console.WriteLine("nothing to tap: " + name); return false; }
+		GameObject g = Touchable(name);
+		if (g == null) return false;
 		g.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		g.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		g.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -51,8 +55,8 @@ public class Host {
 	}
 
 	public void Press (string name, bool down) {
-		GameObject g = Find(name);
-		if (!Tappable(g)) { Console.WriteLine("nothing to tap: " + name); return; }
+		GameObject g = Touchable(name);
+		if (g == null) return;
 		g.SendMessage("OnPress", down, SendMessageOptions.DontRequireReceiver);
 		Frames(1);
 	}
@@ -72,8 +76,8 @@ public class Host {
 	}
 
 	public void Slide (string name, float dx) {
-		GameObject g = Find(name);
-		if (!Tappable(g)) { Console.WriteLine("nothing to tap: " + name); return; }
+		GameObject g = Touchable(name);
+		if (g == null) return;
 		g.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		Frames(1);
 		for (int i = 0; i < 5; i++) {

@@ -10,11 +10,7 @@ public class ControlTests : GameTest {
 
 	void InHole (int seed = 1) {
 		Start(seed);
-		host.Tap("hole_0_0");
-		host.Tap("startHoleNappi");
-		host.Wait(2);
-		host.Tap("introTapToPlay");
-		host.Wait(3);
+		EnterHole();
 		thrower = Find("Thrower").GetComponent<ThrowControl>();
 		camera = Find("targetCamera").transform;
 	}
@@ -131,7 +127,7 @@ public class ControlTests : GameTest {
 		Start();
 		ES2.Save(new List<string> { "02,putter,DX,Classic Aviar,AviarClassic_dx,175,0,ff0505,ffffff,0,1000,false,true",
 			"05,midrange,400,M3,M3_400,175,1,ff0505,ffffff,0,5000,false,true", "12,driver,Star,Destroyer,Destroyer_star,175,2,ff0505,ffffff,0,5000,false,true" },
-			"kiekot?encrypt=true&password=kiekot");
+			SavedDiscs);
 		InHole();
 		string picked = Text("kiekonNimi");
 		Assert.EndsWith(Find("kiekko").GetComponentInChildren<kiekonTiedot>().name, picked);
@@ -157,6 +153,6 @@ public class ControlTests : GameTest {
 			host.Wait(10);
 		}
 		Assert.NotEqual("", Text("tulosteksti"));
-		Assert.True(float.Parse(ES2.LoadList<string>("kiekot?encrypt=true&password=kiekot")[0].Split(',')[9]) >= 1);
+		Assert.True(float.Parse(Wear()) >= 1);
 	}
 }

@@ -5,8 +5,6 @@ using Xunit;
 
 public class DeveloperTests : GameTest {
 
-	const string Kiekot = "kiekot?encrypt=true&password=kiekot";
-
 	// what the game logs while `play` runs
 	static string Log (Action play) {
 		TextWriter was = Console.Out;
@@ -14,14 +12,6 @@ public class DeveloperTests : GameTest {
 		Console.SetOut(log);
 		try { play(); } finally { Console.SetOut(was); }
 		return log.ToString();
-	}
-
-	void PlayHole () {
-		host.Tap("hole_0_0");
-		host.Tap("startHoleNappi");
-		host.Wait(2);
-		host.Tap("introTapToPlay");
-		host.Wait(3);
 	}
 
 	[Fact]
@@ -32,22 +22,22 @@ public class DeveloperTests : GameTest {
 		Assert.Contains("connection state:UNDEFINED player:", Log(() => host.Key("L")));
 		host.Tap("connectNappi");
 		Assert.Contains("connection state:CONNECTED player:UM_PlayerTemplate", Log(() => host.Key("L")));
-		Assert.True(ES2.Exists(Kiekot));
+		Assert.True(ES2.Exists(SavedDiscs));
 		host.Key("Alpha0");
-		Assert.False(ES2.Exists(Kiekot));
+		Assert.False(ES2.Exists(SavedDiscs));
 	}
 
 	[Fact]
 	public void KeyOneWearsTheDiscInUseAndSavesIt () {
 		Start();
-		PlayHole();
+		EnterHole();
 		host.Key("Alpha1");
-		Assert.Equal("1", ES2.LoadList<string>(Kiekot)[0].Split(',')[9]);
+		Assert.Equal("1", Wear());
 	}
 
 	float Throw (bool gust) {
 		Start(3);
-		PlayHole();
+		EnterHole();
 		host.Drag("throwImage", 0, 400);
 		host.Wait(0.3f);
 		if (gust) host.Key("A");

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -22,6 +23,20 @@ public abstract class GameTest : IDisposable {
 		host.Wait(1);
 		return host;
 	}
+
+	// from the menu onto the tee of `hole`, the intro tapped away, then `settle` seconds for the controls
+	protected void EnterHole (string hole = "hole_0_0", float settle = 3) {
+		host.Tap(hole);
+		host.Tap("startHoleNappi");
+		host.Wait(2);
+		host.Tap("introTapToPlay");
+		host.Wait(settle);
+	}
+
+	protected const string SavedDiscs = "kiekot?encrypt=true&password=kiekot";
+	protected static List<string> Discs () { return ES2.LoadList<string>(SavedDiscs); }
+	// the saved wear of the first disc
+	protected static string Wear () { return Discs()[0].Split(',')[9]; }
 
 	protected static GameObject Find (string name) { return Host.Find(name); }
 	protected static string Text (string name) { return Find(name).GetComponent<UILabel>().text; }

@@ -8,11 +8,7 @@ public class HoleTests : GameTest {
 	// from the menu (started now unless it is) onto the tee of the hole, the intro tapped away
 	void OpenHole (string hole = "hole_0_0", int seed = 3) {
 		if (host == null) Start(seed);
-		host.Tap(hole);
-		host.Tap("startHoleNappi");
-		host.Wait(2);
-		host.Tap("introTapToPlay");
-		host.Wait(1);
+		EnterHole(hole, 1);
 	}
 
 	static Vector3 At (string name) { return Find(name).transform.position; }

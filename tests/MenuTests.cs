@@ -1,10 +1,8 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests : GameTest {
 
-	static List<string> Discs () { return ES2.LoadList<string>("kiekot?encrypt=true&password=kiekot"); }
 	static bool On (string name) { return Find(name).activeInHierarchy; }
 
 	[Fact]

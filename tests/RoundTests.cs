@@ -38,7 +38,6 @@ public class RoundTests : GameTest {
 
 	static string Row (int i, string part = "tulos") { return Text("kierros_" + i + "/" + part); }
 	static bool Mark (int i, string mark) { return Find("kierros_" + i + "/" + mark).activeSelf; }
-	static string Wear () { return ES2.LoadList<string>("kiekot?encrypt=true&password=kiekot")[0].Split(',')[9]; }
 
 	[Fact]
 	public void ARoundPlaysNineHolesFillsTheTableSavesTheRoundAndSubmitsIt () {

@@ -10,7 +10,7 @@ public class StartTests : GameTest {
 		Assert.Equal("0", Text("tahdetLabel"));
 		Assert.Equal("720", Text("ratingUilabel"));
 		Assert.Equal("500", Text("powerNappi/hintateksti"));
-		List<string> kiekot = ES2.LoadList<string>("kiekot?encrypt=true&password=kiekot");
+		List<string> kiekot = Discs();
 		Assert.Single(kiekot);
 		Assert.Contains(",midrange,", kiekot[0]);
 		Assert.Equal(2, Find("kiekotUiGrid").transform.childCount);
@@ -18,6 +18,6 @@ public class StartTests : GameTest {
 		ES2.Save(1234, "kolikot?encrypt=true&password=kolikot");
 		Start();
 		Assert.Equal("1234", Text("kolikotLabel"));
-		Assert.Equal(kiekot, ES2.LoadList<string>("kiekot?encrypt=true&password=kiekot"));
+		Assert.Equal(kiekot, Discs());
 	}
 }
