@@ -46,7 +46,6 @@ namespace UnityEngine
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-		public void Normalize () { this = normalized; }
 		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
@@ -64,12 +63,6 @@ namespace UnityEngine
 			float m = d.magnitude;
 			return m <= maxDelta || m == 0 ? b : a + d / m * maxDelta;
 		}
-		public static Vector3 Project (Vector3 v, Vector3 n)
-		{
-			float s = Dot(n, n);
-			return s < 1e-15f ? zero : n * (Dot(v, n) / s);
-		}
-		public static Vector3 ProjectOnPlane (Vector3 v, Vector3 n) { return v - Project(v, n); }
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator - (Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
@@ -194,12 +187,6 @@ namespace UnityEngine
 			float p = (float)(Math.Sin((1 - t) * th) / sn), q = (float)(Math.Sin(t * th) / sn);
 			return new Quaternion(a.x * p + b.x * q, a.y * p + b.y * q, a.z * p + b.z * q, a.w * p + b.w * q);
 		}
-		public static Quaternion RotateTowards (Quaternion from, Quaternion to, float maxDegrees)
-		{
-			float a = Angle(from, to);
-			return a == 0 ? to : SlerpUnclamped(from, to, Math.Min(1f, maxDegrees / a));
-		}
-
 		public static Quaternion operator * (Quaternion a, Quaternion b)
 		{
 			return new Quaternion(
@@ -243,14 +230,10 @@ namespace UnityEngine
 		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp(v, 0, 1); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static float InverseLerp (float a, float b, float v) { return a != b ? Clamp01((v - a) / (b - a)) : 0; }
 		public static float MoveTowards (float a, float b, float maxDelta) { return Math.Abs(b - a) <= maxDelta ? b : a + Math.Sign(b - a) * maxDelta; }
 		public static float Sign (float f) { return f >= 0 ? 1 : -1; }
 		public static float Round (float f) { return (float)Math.Round(f); }
 		public static int RoundToInt (float f) { return (int)Math.Round(f); }
-		public static int FloorToInt (float f) { return (int)Math.Floor(f); }
-		public static int CeilToInt (float f) { return (int)Math.Ceiling(f); }
-		public static bool Approximately (float a, float b) { return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), 1e-45f * 8); }
 	}
 
 	public struct Color
