@@ -125,34 +125,33 @@ public class ControlTests : GameTest {
 	[Fact]
 	public void ThrowerPicksADiscForTheDistanceAndTheChosenBagDiscIsThrownNext () {
 		Start();
-		ES2.Save(new List<string> { "02,putter,DX,Classic Aviar,AviarClassic_dx,175,0,ff0505,ffffff,0,1000,false,true",
-			"05,midrange,400,M3,M3_400,175,1,ff0505,ffffff,0,5000,false,true", "12,driver,Star,Destroyer,Destroyer_star,175,2,ff0505,ffffff,0,5000,false,true" },
+		// the midrange out of the bag, so the bag's second disc is the list's third; the thrower picks the favourite
+		ES2.Save(new List<string> { "02,putter,DX,Classic Aviar,AviarClassic_dx,175,0,ff0505,ffffff,0,1000,true,true",
+			"05,midrange,400,M3,M3_400,175,1,ff0505,ffffff,0,5000,false,false", "12,driver,Star,Destroyer,Destroyer_star,175,2,ff0505,ffffff,0,5000,false,true" },
 			SavedDiscs);
 		InHole();
 		string picked = Text("kiekonNimi");
 		Assert.EndsWith(Find("kiekko").GetComponentInChildren<kiekonTiedot>().name, picked);
-		Assert.NotEqual("DX\nClassic Aviar", picked);
+		Assert.Equal("DX\nClassic Aviar", picked);
 		host.Tap("openMyDiscsButton");
-		host.Center("AviarClassic_dx");
+		host.Center("Destroyer_star");
 		host.Tap("useDiscButton");
 		host.Wait(1);
-		Assert.Equal("DX\nClassic Aviar", Text("kiekonNimi"));
+		Assert.Equal("Star\nDestroyer", Text("kiekonNimi"));
 		kiekonTiedot disc = Find("kiekko").GetComponentInChildren<kiekonTiedot>();
-		Assert.Equal("Classic Aviar", disc.name);
-		Assert.Equal(2, disc.discSpeed);
+		Assert.Equal("Destroyer", disc.name);
+		Assert.Equal(12, disc.discSpeed);
 		Assert.Same(disc.distanceAnimationCurve, thrower.distanceAnimationCurve);
 
 		host.Drag("throwImage", 0, 400);
 		host.Wait(15);
-		Kiekot bag = Find("Kiekot").GetComponent<Kiekot>();
-		Assert.Equal(0, bag.kaytetynKiekonJarjestysnumero);
-		Assert.True(bag.kiekot[0].wear >= 1);
 		for (int i = 0; i < 8 && Text("tulosteksti") == ""; i++) {
 			if (Find("tapInButton").activeInHierarchy) host.Tap("tapInButton");
 			else host.Drag("throwImage", 0, 300);
 			host.Wait(10);
 		}
 		Assert.NotEqual("", Text("tulosteksti"));
-		Assert.True(float.Parse(Wear()) >= 1);
+		Assert.Equal("0", Discs()[1].Split(',')[9]);
+		Assert.True(float.Parse(Discs()[2].Split(',')[9]) >= 1);
 	}
 }

@@ -758,13 +758,13 @@ public class Kiekot : MonoBehaviour {
 		}
 		if(Input.GetKey(KeyCode.Alpha1))
 		{
-			kiekot[kaytetynKiekonJarjestysnumero].wear += 1f;
+			kiekot[kiekotBagissa[kaytetynKiekonJarjestysnumero]].wear += 1f;
 			UpdateDiscs();
 		}
 	}
 	public void Wear(int wear)
 	{
-		kiekot[kaytetynKiekonJarjestysnumero].wear += wear;
+		kiekot[kiekotBagissa[kaytetynKiekonJarjestysnumero]].wear += wear;
 	}
 	public void UpdateWear()
 	{
