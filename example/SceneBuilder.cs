@@ -529,8 +529,9 @@ public static class SceneBuilder {
 		kori.transform.position = basket;
 		var trigger = kori.GetComponent<BoxCollider>();
 		trigger.isTrigger = true;
-		trigger.center = new Vector3(0, 0.8f, 0);
-		trigger.size = new Vector3(0.6f, 0.5f, 0.6f);
+		// the basket's inside: from its tray up to the top of its chains, as wide as the tray
+		trigger.center = new Vector3(0, 0.95f, 0);
+		trigger.size = new Vector3(0.8f, 0.9f, 0.8f);
 		foreach (string part in new[] { "ketjut", "pohja" }) {
 			GameObject p = Obj(part, kori);
 			Tag(p, part);
