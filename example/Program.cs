@@ -35,13 +35,24 @@ public class Host {
 		return found.FirstOrDefault(g => g.activeInHierarchy) ?? found.FirstOrDefault();
 	}
 
-	// the object a finger can touch: active, its collider (if any) on; else null, and said
+	// the object a finger can touch: active, its collider (if any) on, and seen as NGUI's UICamera sees it; else null, and said
 	static GameObject Touchable (string name) {
 		GameObject g = Find(name);
 		Collider c = g ? g.GetComponent<Collider>() : null;
-		if (g && g.activeInHierarchy && (c == null || c.enabled)) return g;
+		if (g && g.activeInHierarchy && (c == null || c.enabled) && FinalAlpha(g.transform) >= 0.001f) return g;
 		Console.WriteLine("nothing to tap: " + name);
 		return null;
+	}
+
+	// NGUI sends no touch to an invisible widget: the final alpha of the widget on the object, or of the nearest widget
+	// or panel above it, is its own alpha times that of each widget and panel above it
+	static float FinalAlpha (Transform t) {
+		float alpha = 1;
+		for (; t != null; t = t.parent) {
+			UIRect r = t.GetComponent<UIRect>();
+			if (r) alpha *= r.alpha;
+		}
+		return alpha;
 	}
 
 	public bool Tap (string name) {

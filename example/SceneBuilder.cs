@@ -61,7 +61,8 @@ public static class SceneBuilder {
 	// fields that hold another component of an object the scene already names
 	static readonly Dictionary<string, string> alias = new Dictionary<string, string> {
 		{ "startHoleNappiUiwidget", "startHoleNappi" }, { "startRoundNappiUiwidget", "startRoundNappi" }, { "throwImageUipanel", "throwImage" },
-		{ "throwImageCollider", "throwImage" }, { "tapInNappi", "tapInButton" }
+		{ "throwImageCollider", "throwImage" }, { "tapInNappi", "tapInButton" }, { "aimButtonUp", "aimButton" }, { "aimButtonDown", "backDownButton" },
+		{ "tulostaptoskip", "tulosTapToSkip" }, { "usediscNappi", "useDiscButton" }
 	};
 	// objects the scene held inactive at the start
 	static readonly string[] hidden = {
@@ -70,6 +71,8 @@ public static class SceneBuilder {
 		"star2Effect", "star3Effect", "startHoleNappi", "startRoundNappi", "tapInButton", "ruutuCollider", "holeTiedot", "roundTiedot", "tuuli01",
 		"tutorialAloitusohjeJatkoikkuna", "tutorialIcon"
 	};
+	// widgets the scene held at alpha 0: the code fades them in when it shows them
+	static readonly string[] faded = { "backDownButton", "tulosvalikko", "tulosTapToSkip", "useDiscButton" };
 	// classes that only live on the prefabs
 	static readonly HashSet<string> prefabOnly = new HashSet<string> { "discColor", "discInfoButton", "discInfoViewButton", "UIToggleFavourite", "UIToggleBag" };
 
@@ -199,13 +202,13 @@ public static class SceneBuilder {
 			lb.rataNumero = c;
 			lb.leaderboardNimi = r.leaderboardNimi;
 			for (int h = 0; h < 9; h++) {
-				GameObject level = Obj("hole_" + c + "_" + h, rata, typeof(playHoleButton));
-				var b = level.GetComponent<playHoleButton>();
-				b.courseNumber = c;
-				b.holeNumber = h;
+				GameObject level = Obj("hole_" + c + "_" + h, rata);
 				Obj("tahdet", level, typeof(UISprite));
 				Obj("kuva", Obj("lukko", level, typeof(UIWidget)), typeof(UISprite));
-				Obj("nappi", level, typeof(UIWidget));
+				// the hole's button is its `nappi`, the widget Peli hides on a locked hole
+				var b = (playHoleButton)Add(Obj("nappi", level, typeof(UIWidget)), typeof(playHoleButton));
+				b.courseNumber = c;
+				b.holeNumber = h;
 				r.levelit.Add(new Peli.levelArray { numero = h, par = Par(c, h), kolikot1 = 200, kolikot2 = 500, level = level.transform,
 					scene = SceneName(c, h), lukko = level.transform.Find("lukko").GetComponent<UIWidget>(), nappi = level.transform.Find("nappi").GetComponent<UIWidget>() });
 				r.par += Par(c, h);
@@ -264,16 +267,21 @@ public static class SceneBuilder {
 		foreach (string hnd in new[] { "left", "right" })
 			((tutorialSelectHandButton)Add(Obj("hand_" + hnd, named["katisyysvalikko"]), typeof(tutorialSelectHandButton))).hand = hnd;
 		Add(named["tapInButton"], typeof(tapInButton));
+		// buttons on the widgets the code fades
+		Add(named["aimButton"], typeof(aimButton));
+		Add(named["backDownButton"], typeof(backDownButton));
+		Add(named["tulosTapToSkip"], typeof(tulosTapToSkip));
+		Add(named["useDiscButton"], typeof(useDiscButton));
 		foreach (Type t in Game.GetTypes())
 			if (typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && Clickable(t) && !prefabOnly.Contains(t.Name)
 				&& !EngineHost.Objects.Any(g => g.GetComponent(t) != null))
 				Obj(t.Name, Parent(t.Name, valikotGo), t);
-		Share(named["useDiscButton"] = FindIn(valikotGo, "useDiscButton"), "usediscNappi");
-		named["tapInButton"].transform.SetParent(named["pelivalikko"].transform, false);
+		foreach (string n in new[] { "tapInButton", "aimButton", "backDownButton" }) named[n].transform.SetParent(named["pelivalikko"].transform, false);
 		Add(named["tuloksetBackToMenuNappi"], typeof(backToMenuButton));
 		FindIn(valikotGo, "openRatingLeaderboardButton").GetComponent<openRatingLeaderboardButton>().leaderboardNimi = "rating";
 		WireAll();
 		foreach (string n in hidden) if (named.ContainsKey(n)) named[n].SetActive(false);
+		foreach (string n in faded) named[n].GetComponent<UIRect>().alpha = 0;
 
 		pelaaja.SetActive(true);
 		peliGo.SetActive(true);

@@ -27,6 +27,7 @@ public class ControlTests : GameTest {
 		Assert.NotEqual(arrowY, arrow.localEulerAngles.y, 1);
 		host.Drag("-", 0, 200);
 		Assert.InRange((camera.localEulerAngles.x - tilt + 360) % 360, 345f, 355f);
+		Assert.False(host.Tap("backDownButton"));
 		host.Tap("aimButton");
 		host.Wait(1);
 		Assert.Equal(15, camera.localPosition.y, 2);

@@ -25,7 +25,7 @@ public abstract class GameTest : IDisposable {
 	}
 
 	// from the menu onto the tee of `hole`, the intro tapped away, then `settle` seconds for the controls
-	protected void EnterHole (string hole = "hole_0_0", float settle = 3) {
+	protected void EnterHole (string hole = "hole_0_0/nappi", float settle = 3) {
 		host.Tap(hole);
 		host.Tap("startHoleNappi");
 		host.Wait(2);

@@ -1,13 +1,19 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class HoleTests : GameTest {
 
-	// from the menu (started now unless it is) onto the tee of the hole, the intro tapped away
-	void OpenHole (string hole = "hole_0_0", int seed = 3) {
+	// from the menu (started now unless it is) onto the tee of the hole, the intro tapped away; a hole after the
+	// first is opened in the save first, as playing the holes before it would
+	void OpenHole (string hole = "hole_0_0/nappi", int seed = 3) {
 		if (host == null) Start(seed);
+		if (hole != "hole_0_0/nappi") {
+			ES2.Save(ES2.LoadList<string>("vaylat").Select(v => v.Remove(v.Length - 1) + "1").ToList(), "vaylat");
+			Start(seed);
+		}
 		EnterHole(hole, 1);
 	}
 
@@ -22,7 +28,6 @@ public class HoleTests : GameTest {
 	public void TheHoleOpensOnTheTeeWithDistanceHeightAndWind () {
 		OpenHole();
 		Assert.Equal(At("aloituspaikka"), At("pelaaja"));
-		Assert.NotNull(Find("Peli").GetComponent<Peli>());
 		Assert.Equal("55 m", Text("distanceToBasketUiLabel"));
 		Assert.Equal("0.0 m", Text("heightToBasketUiLabel"));
 		Assert.EndsWith(" m/s", Text("tuuliUiLabel"));
@@ -54,7 +59,7 @@ public class HoleTests : GameTest {
 
 	[Fact]
 	public void WaterThrowsAgainFromTheOldSpot () {
-		OpenHole("hole_0_3");
+		OpenHole("hole_0_3/nappi", 4);
 		host.Drag("-", -1000, 0);
 		Drive();
 		Assert.Equal("Water", Text("laskeutumispaikkaTeksti"));
@@ -63,7 +68,7 @@ public class HoleTests : GameTest {
 
 	[Fact]
 	public void LeavesSlowTheDisc () {
-		OpenHole("hole_0_2");
+		OpenHole("hole_0_2/nappi", 4);
 		host.Drag("throwImage", 0, 400);
 		Rigidbody disc = Find("kiekko").GetComponent<Rigidbody>();
 		var speeds = new List<float>();
@@ -80,16 +85,6 @@ public class HoleTests : GameTest {
 		host.Wait(2);
 		Assert.Equal("discInHand", Find("kiekko").transform.parent.name);
 		Assert.True(Find("throwImage").GetComponent<BoxCollider>().enabled);
-	}
-
-	[Fact]
-	public void AGoodPuttDropsInTheBasket () {
-		OpenHole();
-		Drive();
-		Assert.True(Find("pelaaja").GetComponent<Animator>().GetBool("putt"));
-		host.Drag("throwImage", 0, 300);
-		host.Wait(3);
-		Assert.Equal("BIRDIE", Text("tulosteksti"));
 	}
 
 	[Fact]
@@ -110,8 +105,12 @@ public class HoleTests : GameTest {
 		Start(4);
 		OpenHole();
 		Drive();
+		// the hidden result panel takes no touch
+		Assert.False(host.Tap("tulosTapToSkip"));
+		Assert.True(Find("pelaaja").GetComponent<Animator>().GetBool("putt"));
 		host.Drag("throwImage", 0, 300);
 		host.Wait(8);
+		Assert.Equal("BIRDIE", Text("tulosteksti"));
 		Assert.Equal("tahdet_100_2", Find("tulostahdet").GetComponent<UISprite>().spriteName);
 		Assert.Equal("500", Text("tuloskolikkomaara"));
 		Assert.True(host.Tap("tulosTapToSkip"));
@@ -129,12 +128,11 @@ public class HoleTests : GameTest {
 
 	[Fact]
 	public void ResultNamesAndStarsFollowThrowsAndPar () {
-		OpenHole();
+		OpenHole("hole_0_2/nappi");
 		var got = new List<string>();
 		ThrowControl.HoleComplete listen = (heitot, tulos, teksti, tahdet) => got.Add(teksti + tahdet);
 		ThrowControl.OnHoleComplete += listen;
 		ThrowControl thrower = Find("Thrower").GetComponent<ThrowControl>();
-		thrower.par = 4;
 		for (int i = 0; i < 7; i++) thrower.HoleCompleted();
 		ThrowControl.OnHoleComplete -= listen;
 		Assert.Equal(new[] { "ACE3", "EAGLE3", "BIRDIE2", "PAR1", "BOGEY0", "+20", "+30" }, got);

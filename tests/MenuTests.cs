@@ -8,11 +8,13 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void ChoosingAHoleShowsItsInfo () {
 		Start();
-		host.Tap("hole_0_1");
-		Assert.Equal("Greenhill", Text("pelaajavalikkoHoleRata"));
-		Assert.Equal("Hole 2", Text("pelaajavalikkoHole"));
+		Assert.False(host.Tap("hole_0_1/nappi"));
+		Assert.False(On("holeTiedot"));
+		host.Tap("hole_1_0/nappi");
+		Assert.Equal("Lakeside", Text("pelaajavalikkoHoleRata"));
+		Assert.Equal("Hole 1", Text("pelaajavalikkoHole"));
 		Assert.Equal("tahdet_0", Find("pelaajavalikkoTahdet").GetComponent<UISprite>().spriteName);
-		Assert.Equal("Hole 2\nPar " + SceneBuilder.Par(0, 1), Text("introvalikkoVayla"));
+		Assert.Equal("Hole 1\nPar " + SceneBuilder.Par(1, 0), Text("introvalikkoVayla"));
 		Assert.True(On("startHoleNappi"));
 		Assert.False(On("startRoundNappi"));
 	}
@@ -82,7 +84,7 @@ public class MenuTests : GameTest {
 	[Fact]
 	public void MyDiscsShowsTheBagAndItsTogglesAreSaved () {
 		Start();
-		host.Tap("hole_0_0");
+		host.Tap("hole_0_0/nappi");
 		host.Tap("openMyDiscsButton");
 		Assert.False(On("holeTiedot"));
 		Assert.True(On("pelaajavalikko"));
