@@ -13,7 +13,7 @@ namespace DG.Tweening.Core
 namespace DG.Tweening
 {
 	public enum Ease { Linear, InSine, OutSine, InCubic, OutCubic, OutQuad, OutExpo, InOutCirc }
-	public enum LogBehaviour { Default, Verbose, ErrorsOnly }
+	public enum LogBehaviour { ErrorsOnly }
 
 	public class Tween
 	{

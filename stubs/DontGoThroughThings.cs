@@ -4,7 +4,5 @@ using UnityEngine;
 
 public class DontGoThroughThings : MonoBehaviour
 {
-	Vector3 previousPosition;
-
-	public void NewThrow (Vector3 position) { previousPosition = position; }
+	public void NewThrow (Vector3 position) { }
 }

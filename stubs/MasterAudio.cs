@@ -1,15 +1,8 @@
 // Stand-in for Master Audio (Dark Tonic): nothing sounds; it prints what would play and at which volume.
 using System;
 using UnityEngine;
-using DarkTonic.MasterAudio;
 
-namespace DarkTonic.MasterAudio
-{
-	public class PlaySoundResult
-	{
-		public bool SoundPlayed;
-	}
-}
+namespace DarkTonic.MasterAudio { internal class Placeholder { } }
 
 public static class MasterAudio
 {
@@ -27,11 +20,10 @@ public static class MasterAudio
 		return v;
 	}
 
-	public static PlaySoundResult PlaySound (string sType, float volumePercentage = 1f, float? pitch = null, float delaySoundTime = 0f, string variationName = null, bool isChaining = false, bool isSingleSoundPlayed = false)
+	public static void PlaySound (string sType, float volumePercentage = 1f, float? pitch = null, float delaySoundTime = 0f, string variationName = null, bool isChaining = false, bool isSingleSoundPlayed = false)
 	{
 		float v = Volume(sType, volumePercentage);
 		Debug.Log("MasterAudio: play " + sType + (variationName != null ? "/" + variationName : "") + " at volume " + v + (delaySoundTime > 0 ? " after " + delaySoundTime + " s" : ""));
-		return new PlaySoundResult { SoundPlayed = v > 0 };
 	}
 
 	public static void PlaySound3DAtTransformAndForget (string sType, Transform sourceTrans, float volumePercentage = 1f)

@@ -22,7 +22,7 @@ public class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour
 	public static T instance { get { return Instance; } }
 }
 
-public enum UM_ConnectionState { UNDEFINED, CONNECTING, CONNECTED, DISCONNECTED }
+public enum UM_ConnectionState { UNDEFINED, CONNECTED }
 public enum UM_TimeSpan { ALL_TIME }
 public enum UM_CollectionType { GLOBAL }
 
@@ -40,7 +40,6 @@ public class UM_Score
 
 public class UM_Leaderboard
 {
-	public string Id;
 	internal List<UM_Score> scores = new List<UM_Score>();
 
 	// Lowest first, as golf scores.
@@ -88,7 +87,7 @@ public class UM_GameServiceManager : SA_Singleton<UM_GameServiceManager>
 	UM_Leaderboard Board (string id)
 	{
 		id = id ?? "";
-		if (!boards.ContainsKey(id)) boards[id] = new UM_Leaderboard { Id = id };
+		if (!boards.ContainsKey(id)) boards[id] = new UM_Leaderboard();
 		return boards[id];
 	}
 
@@ -110,7 +109,7 @@ public class UM_GameServiceManager : SA_Singleton<UM_GameServiceManager>
 		UM_LeaderboardResult res = new UM_LeaderboardResult { IsSucceeded = IsConnected };
 		if (IsConnected) {
 			List<UM_Score> all = Board(leaderboardId).GetScoresList(timeSpan, collectionType);
-			res.Leaderboard = new UM_Leaderboard { Id = leaderboardId, scores = all.GetRange(0, Math.Min(maxResults, all.Count)) };
+			res.Leaderboard = new UM_Leaderboard { scores = all.GetRange(0, Math.Min(maxResults, all.Count)) };
 		}
 		if (ActionScoresListLoaded != null) ActionScoresListLoaded(res);
 	}

@@ -13,9 +13,6 @@ public class UICamera : MonoBehaviour {
 		}
 		return null;
 	}
-	public static void Notify(GameObject go, string funcName, object obj) {
-		if (go && go.activeInHierarchy) go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
-	}
 }
 
 public class UIAnchor : MonoBehaviour {

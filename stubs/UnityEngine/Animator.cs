@@ -11,7 +11,7 @@ namespace UnityEngine {
 		public float speed { get { return rate; } set { startTime = Normalized; since = Time.time; rate = value; } }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
+		public void SetFloat(string name, float value) { }
 		public void SetTrigger(string name) { parameters[name] = true; }
 		public void ResetTrigger(string name) { parameters[name] = false; }
 		public void Play(string stateName, int layer, float normalizedTime) {

@@ -322,7 +322,7 @@ namespace UnityEngine
 		public static float dpi { get { return 320; } }
 	}
 
-	public enum KeyCode { None = 0, Alpha0 = 48, Alpha1 = 49, A = 97, L = 108, V = 118 }
+	public enum KeyCode { Alpha0 = 48, Alpha1 = 49, A = 97, L = 108, V = 118 }
 
 	public static class Input
 	{
@@ -338,7 +338,6 @@ namespace UnityEngine
 		public static bool GetKey (KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown (KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp (KeyCode key) { return up.Contains(key); }
-		public static bool GetKey (string name) { return GetKey(Key(name)); }
 		public static bool GetKeyDown (string name) { return GetKeyDown(Key(name)); }
 		public static bool GetKeyUp (string name) { return GetKeyUp(Key(name)); }
 	}
@@ -346,11 +345,9 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log (object message) { Console.WriteLine(message); }
-		public static void Log (object message, Object context) { Log(message); }
 		public static void LogWarning (object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogWarning (object message, Object context) { LogWarning(message); }
 		public static void LogError (object message) { Console.WriteLine("Error: " + message); }
-		public static void LogError (object message, Object context) { LogError(message); }
 		public static void DrawLine (Vector3 start, Vector3 end, Color color, float duration = 0) { }
 	}
 

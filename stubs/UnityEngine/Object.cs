@@ -35,7 +35,6 @@ namespace UnityEngine
 					foreach (var c in g.comps) if (t.IsInstanceOfType(c)) l.Add(c);
 			return l.ToArray();
 		}
-		public static T FindObjectOfType<T> () where T : Object { var a = FindObjectsOfType(typeof(T)); return a.Length > 0 ? (T)a[0] : null; }
 		public static T[] FindObjectsOfType<T> () where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
 	}
 
@@ -49,7 +48,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public Transform transform { get; private set; }
 
-		public GameObject () : this("New Game Object") { }
 		public GameObject (string name)
 		{
 			this.name = name;
@@ -97,8 +95,6 @@ namespace UnityEngine
 		}
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
-		public void SendMessage (string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage (string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage (string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage (string methodName, object value, SendMessageOptions options)
 		{
@@ -134,18 +130,12 @@ namespace UnityEngine
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public Component GetComponent (Type t) { return go.GetComponent(t); }
 		public T GetComponent<T> () { return go.GetComponent<T>(); }
 		public T GetComponentInChildren<T> () { return go.GetComponentInChildren<T>(); }
 		public T GetComponentInParent<T> () { return go.GetComponentInParent<T>(); }
 		public Renderer renderer { get { return go.GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return go.GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return go.GetComponent<Collider>(); } }
-		public void SendMessage (string methodName) { go.SendMessage(methodName); }
-		public void SendMessage (string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessage (string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-		public void SendMessage (string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -163,7 +153,6 @@ namespace UnityEngine
 		internal bool awoken, started, on;
 		public Coroutine StartCoroutine (IEnumerator routine) { return EngineHost.StartRoutine(this, routine); }
 		public void StopCoroutine (IEnumerator routine) { EngineHost.StopRoutines(c => c.owner == this && c.routine == routine); }
-		public void StopCoroutine (Coroutine routine) { EngineHost.StopRoutines(c => c == routine); }
 		public void StopAllCoroutines () { EngineHost.StopRoutines(c => c.owner == this); }
 	}
 

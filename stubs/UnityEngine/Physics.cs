@@ -47,15 +47,11 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public float distance;
-		public Vector3 point, normal;
-		public Collider collider;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public struct LayerMask {
 		public int value;
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Length ? names[layer] : ""; }
 	}
@@ -88,7 +84,7 @@ namespace UnityEngine {
 				if (RayBox(origin, d, min - r, max + r, out t, out n) && t <= best) {
 					best = t;
 					any = true;
-					hit = new RaycastHit { distance = t, point = origin + d * t - n * radius, normal = n, collider = c };
+					hit = new RaycastHit { distance = t };
 				}
 			}
 			return any;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
+	public enum Space { Self }
 
 	public class Transform : Component, IEnumerable
 	{
@@ -28,7 +28,7 @@ namespace UnityEngine
 			get { return up_ == null ? lr : up_.rotation * lr; }
 			set { lr = up_ == null ? value : Quaternion.Inverse(up_.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		internal Vector3 lossyScale { get { return up_ == null ? ls : Vector3.Scale(up_.lossyScale, ls); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
@@ -47,7 +47,6 @@ namespace UnityEngine
 		static float Div (float a, float b) { return b == 0 ? 0 : a / b; }
 		public Vector3 TransformDirection (Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection (Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public void Translate (Vector3 v) { Translate(v, Space.Self); }
 		public void Translate (Vector3 v, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(v) : v; }
 		public void Rotate (float x, float y, float z) { lr = lr * Quaternion.Euler(x, y, z); }
 		public void RotateAround (Vector3 point, Vector3 axis, float angle)
@@ -58,7 +57,6 @@ namespace UnityEngine
 		}
 
 		public Transform parent { get { return up_; } set { SetParent(value, true); } }
-		public void SetParent (Transform p) { SetParent(p, true); }
 		public void SetParent (Transform p, bool worldPositionStays)
 		{
 			for (var t = p; t != null; t = t.up_) if (t == this) return;

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's plain component and asset types (camera, renderers, material, audio, animation),
 // the inspector attributes, and the namespaces the scripts only name in `using`.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -19,7 +18,7 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		Material mat;
-		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+		public Material material { get { return mat ?? (mat = new Material()); } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class TrailRenderer : Renderer { }
@@ -31,8 +30,7 @@ namespace UnityEngine
 		public Shader shader;
 		public Color color = Color.white;
 		public Vector2 mainTextureOffset;
-		Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
-		public void SetVector (string propertyName, Vector4 vector) { vectors[propertyName] = vector; }
+		public void SetVector (string propertyName, Vector4 vector) { }
 	}
 
 	public class AudioClip : Object { }
