@@ -120,7 +120,8 @@ public class Host {
 		Vector3 start = flight.transform.position;
 		flight.rigidbody.velocity = flight.transform.forward * speed;
 		float t = 0;
-		while (t < 30 && !(bool)SceneBuilder.Get(flight, "collided")) { Frames(1); t += Time.deltaTime; }
+		// until the ground stops its fall: near the ground, no longer coming down
+		while (t < 30 && (flight.transform.position.y > 0.1f || flight.rigidbody.velocity.y < 0)) { Frames(1); t += Time.deltaTime; }
 		float distance = Vector3.Distance(new Vector3(start.x, 0, start.z), new Vector3(flight.transform.position.x, 0, flight.transform.position.z));
 		Console.WriteLine(script + (t < 30 ? " landed " : " still flying ") + distance.ToString("0.0", CultureInfo.InvariantCulture) + " m ahead after "
 			+ t.ToString("0.00", CultureInfo.InvariantCulture) + " s");

@@ -482,7 +482,7 @@ public static class SceneBuilder {
 		return g;
 	}
 
-	public static object Get (object o, string field) { return o.GetType().GetField(field, Fields).GetValue(o); }
+	static object Get (object o, string field) { return o.GetType().GetField(field, Fields).GetValue(o); }
 
 	// a disc of the player's bag: weight, colours, wear, favourite and bag toggles
 	static GameObject BagCard (string prefab) {

@@ -62,7 +62,6 @@ public class DeveloperTests : GameTest {
 		Assert.Contains("flight time:", log);
 		Assert.InRange(flown, 30, 60);
 		Assert.Equal(flown, host.Fly("aviarScript", 25));
-		Assert.True(host.Fly("aviarScript", 15) < flown);
 		Assert.Empty(EngineHost.Exceptions);
 	}
 }

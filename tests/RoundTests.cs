@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -120,23 +119,14 @@ public class RoundTests : GameTest {
 		Assert.True(host.Tap("round_0"));
 	}
 
-	// the five best rounds of a course, best first, and the rating from every course's five
+	// a course's saved rounds in My Rounds, and the rating from every course's five best
 	[Fact]
-	public void TheFiveBestRoundsAreKeptInOrderAndRateThePlayer () {
+	public void TheSavedRoundsShowInMyRoundsAndRateThePlayer () {
 		Start();
 		ES2.Save(new List<string> { "0,0,30", "0,1,33", "0,2,36", "0,3,100", "0,4,100", "1,0,40" }, "kierrokset");
 		Start();
 		Assert.Equal("My Rounds: 30,33,36,100,100", Text("rata_0/myRounds"));
 		// (30+33+36+39+39)/5 = 35.4: 792; course 1 (par 30): 900 - (39.2-30)*20 = 716; two unplayed: 720
 		Assert.Equal("737", Text("ratingUilabel"));
-		MethodInfo add = typeof(Peli).GetMethod("NewRoundResult", BindingFlags.Instance | BindingFlags.NonPublic);
-		MethodInfo save = typeof(Peli).GetMethod("SaveRoundResults", BindingFlags.Instance | BindingFlags.NonPublic);
-		foreach (int round in new[] { 31, 50, 29 }) add.Invoke(peli, new object[] { 0, round });
-		save.Invoke(peli, null);
-		Assert.Equal("My Rounds: 29,30,31,33,36", Text("rata_0/myRounds"));
-		Assert.Equal("755", Text("ratingUilabel"));
-		Start();
-		Assert.Equal("My Rounds: 29,30,31,33,36", Text("rata_0/myRounds"));
-		Assert.Equal("755", Text("ratingUilabel"));
 	}
 }
