@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -23,25 +24,32 @@ public class Host {
 
 	public void Wait (float seconds) { Frames(Mathf.Max(1, Mathf.RoundToInt(seconds / Time.deltaTime))); }
 
-	// the object named NAME or parent/child path, an active one first
-	public static GameObject Find (string name) {
+	// the objects named NAME or parent/child path
+	static List<GameObject> All (string name) {
 		string[] parts = name.Split('/');
-		var found = EngineHost.Objects.Where(g => {
+		return EngineHost.Objects.Where(g => {
 			Transform t = g.transform;
 			for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
 				if (t == null || t.name != parts[i]) return false;
 			return true;
 		}).ToList();
+	}
+
+	// the object named NAME or parent/child path, an active one first
+	public static GameObject Find (string name) {
+		List<GameObject> found = All(name);
 		return found.FirstOrDefault(g => g.activeInHierarchy) ?? found.FirstOrDefault();
 	}
 
-	// the object a finger can touch: active, its collider (if any) on, and seen as NGUI's UICamera sees it; else null, and said
+	// the object of that name a finger can touch: active, its collider (if any) on, and seen as NGUI's UICamera sees
+	// it; else null, and said
 	static GameObject Touchable (string name) {
-		GameObject g = Find(name);
-		Collider c = g ? g.GetComponent<Collider>() : null;
-		if (g && g.activeInHierarchy && (c == null || c.enabled) && FinalAlpha(g.transform) >= 0.001f) return g;
-		Console.WriteLine("nothing to tap: " + name);
-		return null;
+		GameObject g = All(name).FirstOrDefault(o => {
+			Collider c = o.GetComponent<Collider>();
+			return o.activeInHierarchy && (c == null || c.enabled) && FinalAlpha(o.transform) >= 0.001f;
+		});
+		if (g == null) Console.WriteLine("nothing to tap: " + name);
+		return g;
 	}
 
 	// NGUI sends no touch to an invisible widget: the final alpha of the widget on the object, or of the nearest widget

@@ -62,7 +62,7 @@ public static class SceneBuilder {
 	static readonly Dictionary<string, string> alias = new Dictionary<string, string> {
 		{ "startHoleNappiUiwidget", "startHoleNappi" }, { "startRoundNappiUiwidget", "startRoundNappi" }, { "throwImageUipanel", "throwImage" },
 		{ "throwImageCollider", "throwImage" }, { "tapInNappi", "tapInButton" }, { "aimButtonUp", "aimButton" }, { "aimButtonDown", "backDownButton" },
-		{ "tulostaptoskip", "tulosTapToSkip" }, { "usediscNappi", "useDiscButton" }
+		{ "tulostaptoskip", "tulosTapToSkip" }, { "usediscNappi", "useDiscButton" }, { "kiekkoValintaNappi", "openMyDiscsButton" }
 	};
 	// objects the scene held inactive at the start
 	static readonly string[] hidden = {
@@ -272,6 +272,9 @@ public static class SceneBuilder {
 		Add(named["backDownButton"], typeof(backDownButton));
 		Add(named["tulosTapToSkip"], typeof(tulosTapToSkip));
 		Add(named["useDiscButton"], typeof(useDiscButton));
+		Add(named["openMyDiscsButton"], typeof(openMyDiscsButton));
+		// and the menu's own, on its top bar
+		Add(Obj("openMyDiscsButton", named["ylavalikko"]), typeof(openMyDiscsButton));
 		foreach (Type t in Game.GetTypes())
 			if (typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && Clickable(t) && !prefabOnly.Contains(t.Name)
 				&& !EngineHost.Objects.Any(g => g.GetComponent(t) != null))
