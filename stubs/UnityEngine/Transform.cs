@@ -47,7 +47,7 @@ namespace UnityEngine
 		static float Div (float a, float b) { return b == 0 ? 0 : a / b; }
 		public Vector3 TransformDirection (Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection (Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public void Translate (Vector3 v, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(v) : v; }
+		public void Translate (Vector3 v, Space relativeTo) { position += TransformDirection(v); }
 		public void Rotate (float x, float y, float z) { lr = lr * Quaternion.Euler(x, y, z); }
 		public void RotateAround (Vector3 point, Vector3 axis, float angle)
 		{
