@@ -1,18 +1,8 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class DeveloperTests : GameTest {
-
-	// what the game logs while `play` runs
-	static string Log (Action play) {
-		TextWriter was = Console.Out;
-		var log = new StringWriter();
-		Console.SetOut(log);
-		try { play(); } finally { Console.SetOut(was); }
-		return log.ToString();
-	}
 
 	[Fact]
 	public void MenuKeysSetTheStartMenuLogTheConnectionAndDeleteTheDiscs () {
@@ -22,7 +12,11 @@ public class DeveloperTests : GameTest {
 		Assert.Contains("connection state:UNDEFINED player:", Log(() => host.Key("L")));
 		host.Tap("connectNappi");
 		Assert.Contains("connection state:CONNECTED player:UM_PlayerTemplate", Log(() => host.Key("L")));
+		// a release build has no developer keys
+		Debug.isDebugBuild = false;
+		host.Key("Alpha0");
 		Assert.True(ES2.Exists(SavedDiscs));
+		Debug.isDebugBuild = true;
 		host.Key("Alpha0");
 		Assert.False(ES2.Exists(SavedDiscs));
 	}

@@ -38,6 +38,15 @@ public abstract class GameTest : IDisposable {
 	// the saved wear of the first disc
 	protected static string Wear () { return Discs()[0].Split(',')[9]; }
 
+	// what the game logs while `play` runs
+	protected static string Log (Action play) {
+		TextWriter was = Console.Out;
+		var log = new StringWriter();
+		Console.SetOut(log);
+		try { play(); } finally { Console.SetOut(was); }
+		return log.ToString();
+	}
+
 	protected static GameObject Find (string name) { return Host.Find(name); }
 	protected static string Text (string name) { return Find(name).GetComponent<UILabel>().text; }
 

@@ -48,6 +48,7 @@ namespace UnityEngine
 			Input.pressed.Clear(); Input.held.Clear(); Input.down.Clear(); Input.up.Clear();
 			gameTime = fixedTime = 0; frame = 0;
 			Time.timeScale = 1;
+			Debug.isDebugBuild = true;
 			MasterAudio.Reset();
 			Physics.Reset();
 		}
@@ -344,6 +345,8 @@ namespace UnityEngine
 
 	public static class Debug
 	{
+		// the host runs the game as the editor or a development build would; a release build has it false
+		public static bool isDebugBuild = true;
 		public static void Log (object message) { Console.WriteLine(message); }
 		public static void LogWarning (object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogWarning (object message, Object context) { LogWarning(message); }

@@ -751,12 +751,12 @@ public class Kiekot : MonoBehaviour {
 	}
 	void Update () 
     {
-		if(Input.GetKey(KeyCode.Alpha0))
+		if(Debug.isDebugBuild && Input.GetKey(KeyCode.Alpha0))
 		{
 			ES2.Delete("kiekot?encrypt=true&password=kiekot");
 			
 		}
-		if(Input.GetKey(KeyCode.Alpha1))
+		if(Debug.isDebugBuild && Input.GetKey(KeyCode.Alpha1))
 		{
 			kiekot[kiekotBagissa[kaytetynKiekonJarjestysnumero]].wear += 1f;
 			UpdateDiscs();
