@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -154,11 +155,16 @@ public class HoleTests : GameTest {
 
 	[Fact]
 	public void RestartAndBackToMenu () {
-		OpenHole();
+		// the intro plays to its end untapped
+		Start(3);
+		host.Tap("hole_0_0/nappi");
+		host.Tap("startHoleNappi");
+		host.Wait(6);
 		Drive();
 		host.Tap("restartButton");
 		host.Wait(2);
-		host.Tap("introTapToPlay");
+		// the tap starts the hole once
+		Assert.Single(Regex.Matches(Log(() => host.Tap("introTapToPlay")), "play tuuli "));
 		host.Wait(1);
 		Assert.Equal(At("aloituspaikka"), At("pelaaja"));
 		Assert.Equal("55 m", Text("distanceToBasketUiLabel"));

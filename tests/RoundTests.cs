@@ -64,7 +64,7 @@ public class RoundTests : GameTest {
 		Assert.Equal("My Rounds: " + total + ",100,100,100,100", Text("rata_0/myRounds"));
 		// course 0 (par 30) averages its round with four unplayed ones (par + 9), the other three courses 720
 		Assert.Equal(Mathf.RoundToInt((900 - ((total + 4 * 39) / 5f - 30) * 20 + 3 * 720) / 4).ToString(), Text("ratingUilabel"));
-		Assert.Equal(new long[] { (long)((total + 400) / 5f * 10), (long)peli.rating }, new[] { Submitted("greenhill_am"), Submitted("rating") });
+		Assert.Equal(new long[] { (long)((total + 4 * 39) / 5f * 10), (long)peli.rating }, new[] { Submitted("greenhill_am"), Submitted("rating") });
 
 		Assert.Equal("0", Wear());
 		host.Tap("tuloksetBackToMenuNappi");

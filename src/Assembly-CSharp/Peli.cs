@@ -527,7 +527,11 @@ public class Peli : MonoBehaviour {
 
         kierroskeskiarvo = 0;
         foreach(int kierrostulos in radat[rataNumero].kierrostulokset) {
-            kierroskeskiarvo += kierrostulos;
+            if (kierrostulos == 100) {
+                kierroskeskiarvo += (radat[rataNumero].par + 9);
+            } else {
+                kierroskeskiarvo += kierrostulos;
+            }
         }
         kierroskeskiarvo = kierroskeskiarvo / 5;
         UpdateRating();
@@ -737,6 +741,7 @@ public class Peli : MonoBehaviour {
     }
     private void OnIntroAnimationFinished() {
         introCameraPathAnimator.AnimationFinishedEvent -= OnIntroAnimationFinished;
+        introTapToPlay.OnIntroTapToPlay -= OnIntroTapToPlayClick;
         StartHole();
     }
     private void StartHole() {
