@@ -65,9 +65,18 @@ public class ControlTests : GameTest {
 		InHole();
 		Vector3 home = camera.localPosition;
 		host.Slide("angleAdjustSlider", -40);
-		Assert.True(Vector3.Distance(camera.localPosition, new Vector3(-0.25f, 1.35f, -0.5f)) < 0.2f);
+		Vector3 zoomed = camera.localPosition;
+		Assert.True(Vector3.Distance(zoomed, new Vector3(-0.25f, 1.35f, -0.5f)) < 0.2f);
 		host.Wait(1);
 		Assert.Equal(home, camera.localPosition);
+		// a restart turns the player off and on: the slider still moves the camera once
+		host.Tap("restartButton");
+		host.Wait(2);
+		host.Tap("introTapToPlay");
+		host.Wait(3);
+		host.Slide("angleAdjustSlider", -40);
+		Assert.Equal(zoomed, camera.localPosition);
+		host.Wait(1);
 		Assert.Equal(56, Find("angleAdjustKuva").transform.localEulerAngles.z, 1);
 		host.Drag("throwImage", 0, 400);
 		Assert.InRange(thrower.transform.localEulerAngles.z, 31f, 36f);

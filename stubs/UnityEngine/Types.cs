@@ -11,7 +11,7 @@ namespace UnityEngine
 
 	public class Projector : Behaviour
 	{
-		public float orthoGraphicSize = 10;
+		public float orthographicSize = 10;
 	}
 
 	public class Renderer : Component

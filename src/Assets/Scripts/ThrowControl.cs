@@ -292,6 +292,10 @@ public class ThrowControl : MonoBehaviour {
 	//OnDisable function
 	void OnDisable ()
 	{
+		if (angleAdjust) {
+			UISliderAngleAdjust.OnDragStart -= OnAngleAdjustStart;
+			UISliderAngleAdjust.OnDragEnd -= OnAngleAdjustEnd;
+		}
 		Valikot.OnResetHole -= ResetHole;
 		EasyTouchOff();
 	}
@@ -961,7 +965,7 @@ public class ThrowControl : MonoBehaviour {
 				aimDistance = aimDistanceMaximum;
 			}
 		}
-		aimTarget.GetComponentInChildren<Projector> ().orthoGraphicSize = (2.5f + aimTarget.transform.localPosition.z * .1f);
+		aimTarget.GetComponentInChildren<Projector> ().orthographicSize = (2.5f + aimTarget.transform.localPosition.z * .1f);
 		aimDirection.SetActive (true);
 		if (aimDistance >= 90) {
 			aimtargetkuva.localScale = new Vector3(1,1,1);
@@ -1807,7 +1811,7 @@ public class ThrowControl : MonoBehaviour {
 		targetCamera.transform.localPosition = new Vector3 (-0.75f, 1.5f, -2);
 		targetCamera.transform.localRotation = Quaternion.Euler (new Vector3 (5, 0, 0));
 		aimTarget.transform.localPosition = new Vector3 (0, 0, 100);
-		aimTarget.GetComponentInChildren<Projector> ().orthoGraphicSize = (2.5f + aimTarget.transform.localPosition.z * .1f);
+		aimTarget.GetComponentInChildren<Projector> ().orthographicSize = (2.5f + aimTarget.transform.localPosition.z * .1f);
 		resetSwipeSpeed(0f);
 		throwMeterMaterial.mainTextureOffset = new Vector2 (0, 0);
 		playerTransform.position = new Vector3 (-56f, 0.829f, -93.79f);

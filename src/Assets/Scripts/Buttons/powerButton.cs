@@ -56,7 +56,7 @@ public class powerButton : MonoBehaviour
             {
                 aimTarget.localPosition += new Vector3(0.0f, 0.0f, 25.0f) * Time.smoothDeltaTime;
                 
-                aimProjector.orthoGraphicSize = 2.5f + aimTarget.localPosition.z * 0.1f;
+                aimProjector.orthographicSize = 2.5f + aimTarget.localPosition.z * 0.1f;
                 thrower.PowerButton();
             }
         }
@@ -70,7 +70,7 @@ public class powerButton : MonoBehaviour
             {
                 aimTarget.localPosition += new Vector3(0.0f, 0.0f, -25.0f) * Time.smoothDeltaTime;
                 
-                aimProjector.orthoGraphicSize = 2.5f + aimTarget.localPosition.z * 0.1f;
+                aimProjector.orthographicSize = 2.5f + aimTarget.localPosition.z * 0.1f;
                 thrower.PowerButton();
             }
         }
