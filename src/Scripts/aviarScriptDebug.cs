@@ -182,7 +182,7 @@ public class aviarScriptDebug : MonoBehaviour {
 		else if(speed.z > 17f){ //more accurate for skilled throwers
 			
 			rigidbody.AddForce(lift);
-			rigidbody.AddForce(-localForward * speedMg * speedMg * 0.0015f); // Luo järkevän dragin kiekon senhetkiselle suunnalle
+			rigidbody.AddForce(-transform.forward * speedMg * speedMg * 0.0015f); // Luo järkevän dragin kiekon senhetkiselle suunnalle
 			
 		}
 		else{

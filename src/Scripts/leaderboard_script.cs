@@ -168,7 +168,9 @@ public class Leaderboard : MonoBehaviour
     {
         UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
 		playerNimiMenu.text = SA_Singleton<UM_GameServiceManager>.Instance.Player.Name;
-        SA_Singleton<UM_GameServiceManager>.Instance.ShowLeaderBoardUI(leaderboardNimiTemp);
+        if (leaderboardNimiTemp != null) {
+            SA_Singleton<UM_GameServiceManager>.Instance.ShowLeaderBoardUI(leaderboardNimiTemp);
+        }
     }
 
     void OnPlayerDisconnected()

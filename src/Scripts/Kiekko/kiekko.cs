@@ -388,6 +388,9 @@ public class kiekko : MonoBehaviour
 		else if (speedMg < 15) {
 			discRotation = kiekontiedot.rollAnimationCurve.Evaluate(aoa) + (kiekontiedot.discFadeEffect * 3.5f / (speedMg * speedMg));
 		}
+		if (speedMg == 0f) {
+			discRotation = 0f;
+		}
 		_float1 = discRotation;
 		
 		yAngle = Mathf.Asin(Vector3.Cross(speedLift.normalized, -transform.forward).y) * Mathf.Rad2Deg;

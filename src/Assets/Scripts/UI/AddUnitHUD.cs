@@ -20,16 +20,16 @@ public class AddUnitHUD : MonoBehaviour
 			{
 				GameObject anchor = cam.gameObject;
 
-				UIAnchor anch = anchor.GetComponent<UIAnchor>();
+				UIAnchor anch = anchor.GetComponentInChildren<UIAnchor>();
 				if (anch != null) anchor = anch.gameObject;
 
-				Transform t = prefab.transform;
+				Transform t = ((GameObject)Instantiate(prefab)).transform;
 				t.parent = anchor.transform;
 				t.localPosition = Vector3.zero;
 				t.localRotation = Quaternion.identity;
 				t.localScale = Vector3.one;
 
-				UnitHUD unit = prefab.GetComponent<UnitHUD>();
+				UnitHUD unit = t.GetComponent<UnitHUD>();
 				if (unit != null) unit.target = this.transform;
 			}
 			else

@@ -212,11 +212,11 @@ public partial class Valikot : MonoBehaviour
                 tutorialvalikko.alpha = 1;
                 tutorialKasi.alpha = 0;
                 tutorialKosketus.alpha = 0;
-                tutorialHowToThrowTeksti.alpha = 0;
+                tutorialHowToAimTeksti.alpha = 0;
                 tutorialKasi.cachedTransform.localScale = new Vector3(2, 2, 2);
-                tutorialKasi.cachedTransform.localPosition = new Vector3(0, -285, 0);
+                tutorialKasi.cachedTransform.localPosition = new Vector3(0, 200, 0);
                 tutorialKosketus.cachedTransform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
-                tutorialHowToThrowTeksti.cachedTransform.localPosition = new Vector3(-10, 125, 0);
+                tutorialHowToAimTeksti.cachedTransform.localPosition = new Vector3(-10, 125, 0);
             }
             else
             {
@@ -224,11 +224,11 @@ public partial class Valikot : MonoBehaviour
                 tutorialvalikko.alpha = 1;
                 tutorialKasi.alpha = 0;
                 tutorialKosketus.alpha = 0;
-                tutorialHowToThrowTeksti.alpha = 0;
+                tutorialHowToAimTeksti.alpha = 0;
                 tutorialKasi.cachedTransform.localScale = new Vector3(2, 2, 2);
-                tutorialKasi.cachedTransform.localPosition = new Vector3(0, -125, 0);
+                tutorialKasi.cachedTransform.localPosition = new Vector3(0, 200, 0);
                 tutorialKosketus.cachedTransform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
-                tutorialHowToThrowTeksti.cachedTransform.localPosition = new Vector3(-10, 125, 0);
+                tutorialHowToAimTeksti.cachedTransform.localPosition = new Vector3(-10, 125, 0);
             }
             yield return new WaitForSeconds(1f);
 
@@ -275,7 +275,7 @@ public partial class Valikot : MonoBehaviour
             tutorialKosketus.alpha = 0;
             tutorialHowToThrowTeksti.alpha = 0;
             tutorialKasi.cachedTransform.localScale = new Vector3(2, 2, 2);
-            tutorialKasi.cachedTransform.localPosition = new Vector3(0, -125, 0);
+            tutorialKasi.cachedTransform.localPosition = new Vector3(0, thrower.angleAdjust ? -285 : -125, 0);
             tutorialKosketus.cachedTransform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
             tutorialHowToThrowTeksti.cachedTransform.localPosition = new Vector3(-10, 125, 0);
             yield return new WaitForSeconds(0.5f);

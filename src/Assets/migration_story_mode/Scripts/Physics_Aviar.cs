@@ -149,7 +149,7 @@ public class aviarScript : MonoBehaviour
             else if (speed.z > 17f)
             {
                 rigidbody.AddForce(lift);
-                rigidbody.AddForce(-localForward * speedMg * speedMg * 0.0015f);
+                rigidbody.AddForce(-transform.forward * speedMg * speedMg * 0.0015f);
             }
             else
             {
