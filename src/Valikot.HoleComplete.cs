@@ -327,7 +327,7 @@ public partial class Valikot: MonoBehaviour {
 	}
 
 	public IEnumerator peliin() {
-		DOTween.Kill();
+		DOTween.KillAll();
 		NGUITools.SetActive(pelivalikko.gameObject, true);
 		DOTween.To(()=> valikko.alpha,x=> valikko.alpha = x, 0, 0.25f).SetEase(Ease.OutSine);
 		DOTween.To(()=> pelivalikko.alpha,x=> pelivalikko.alpha = x, 1, 0.25f).SetEase(Ease.OutSine);

@@ -319,7 +319,7 @@ public partial class Valikot : MonoBehaviour {
 	
 	void DiscBought (int jarjestysnumero) {
 		Debug.Log("järjestysnumero:" + jarjestysnumero);
-		DG.Tweening.DOTween.Kill();
+		DG.Tweening.DOTween.KillAll();
 		DG.Tweening.DOTween.To(()=> kiekontiedotvalikko.alpha, x=> kiekontiedotvalikko.alpha = x, 0, 0.25f).SetEase(Ease.OutCubic).OnComplete(() => NGUITools.SetActive(kiekontiedotvalikko.gameObject, false));
 		DG.Tweening.DOTween.To(()=> kiekkokauppavalikko.alpha, x=> kiekkokauppavalikko.alpha = x, 0, 0.25f).SetEase(Ease.OutCubic).OnComplete(() => NGUITools.SetActive(kiekkokauppavalikko.gameObject, false));
 		myAttributesToggle.Set(false);

@@ -64,7 +64,7 @@ namespace DG.Tweening
 
 		public static void Init (bool recycleAllByDefault, bool useSafeMode, LogBehaviour logBehaviour) { Updater(); }
 
-		public static int Kill ()
+		public static int KillAll ()
 		{
 			int n = tweens.Count;
 			foreach (Tween t in tweens) t.killed = true;
@@ -102,7 +102,7 @@ namespace DG.Tweening
 		static void Updater ()
 		{
 			if (updater) return;
-			Kill();
+			KillAll();
 			updater = new GameObject("[DOTween]");
 			updater.AddComponent<DOTweenUpdater>();
 			UnityEngine.Object.DontDestroyOnLoad(updater);

@@ -2051,7 +2051,7 @@ public class ThrowControl : MonoBehaviour {
 		throwImageUipanel.alpha = 0f;
 		transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
 		StopAllCoroutines ();
-		DOTween.Kill ();
+		DOTween.KillAll ();
 		isReaching = false;
 		animator.SetBool ("isReaching", false);
 		reachSpeed = 0;
