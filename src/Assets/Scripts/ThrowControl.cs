@@ -1238,7 +1238,7 @@ public class ThrowControl : MonoBehaviour {
 					throwSwipeSpeed = 1.25f;
 				}
 				if (angleAdjust) {
-						throwSpeed = 0.7f * optimalThrowPower.Evaluate ((float)aimDistance) + 0.3f * optimalThrowPower.Evaluate ((float)aimDistance) * throwSwipeSpeed;	
+						throwSpeed = 0.7f * optimalThrowPower.Evaluate (aimDistance) + 0.3f * optimalThrowPower.Evaluate (aimDistance) * throwSwipeSpeed;	
 						throwRelease = (gesture.position.y / screenSize.y) * 1000f - 705f;
 						throwRelease = 100f;
 						throwAngleX = -18 + targetCamera.localRotation.eulerAngles.x + throwAngleXRandom * throwSpeed;
@@ -1256,12 +1256,12 @@ public class ThrowControl : MonoBehaviour {
 						throwSpeed = playerPower * reachThrowPower.Evaluate (reachAmount);
 					}
 					throwSpeed += throwPowerRandom * throwSpeed;
-					throwSpeed /= smoothThrowPower.Evaluate ((float)aimDistance);
+					throwSpeed /= smoothThrowPower.Evaluate (aimDistance);
 					throwSpeed = throwSpeed * reachThrowPower.Evaluate (reachAmount);
 					throwDone = true;
 					StartCoroutine (throwDisc (throwSpeed));
 				} else {
-						throwSpeed = 0.7f * optimalThrowPower.Evaluate ((float)aimDistance) + 0.3f * optimalThrowPower.Evaluate ((float)aimDistance) * throwSwipeSpeed;
+						throwSpeed = 0.7f * optimalThrowPower.Evaluate (aimDistance) + 0.3f * optimalThrowPower.Evaluate (aimDistance) * throwSwipeSpeed;
 						throwRelease = (gesture.position.y / screenSize.y) * 1000f - 705f;
 						throwAngleX = -18 + targetCamera.localRotation.eulerAngles.x + throwAngleXRandom * throwSpeed;
 						if (throwRelease >= 0) {
@@ -1279,7 +1279,7 @@ public class ThrowControl : MonoBehaviour {
 						throwSpeed = playerPower * reachThrowPower.Evaluate (reachAmount);
 					}
 					throwSpeed += throwPowerRandom * throwSpeed;
-					throwSpeed /= smoothThrowPower.Evaluate ((float)aimDistance);
+					throwSpeed /= smoothThrowPower.Evaluate (aimDistance);
 					throwSpeed = throwSpeed * reachThrowPower.Evaluate (reachAmount);
 					throwDone = true;
 					StartCoroutine (throwDisc (throwSpeed));
@@ -1460,7 +1460,6 @@ public class ThrowControl : MonoBehaviour {
 		kiekkoscript.enabled = true;
 		kiekkoRigidbody.velocity = transform.forward * throwSpeed;
 		kiekkodontgothroughthings.enabled = true;
-		throwSpeed = throwSpeed;
 		
 		NGUITools.SetActive (ruutuCollider, true);
 		EasyTouchOff ();
