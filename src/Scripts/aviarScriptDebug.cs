@@ -287,7 +287,7 @@ public class aviarScriptDebug : MonoBehaviour {
 		Debug.Log("<color=orange>rotate:" + discRotation + " rollAngle:" + rollAngle + " localFwd:" + localForward + " localSpd:" + localSpeed + "</color>");
 		
 		// Turns to nose to the way of speedLift
-		yAngle = Mathf.Asin(Vector3.Cross(speedLift.normalized, -transform.forward).y) * 57.29578f;
+		yAngle = Mathf.Asin(Vector3.Cross(speedLift.normalized, -transform.forward).y) * Mathf.Rad2Deg;
 		transform.RotateAround(transform.position, Vector3.up, yAngle);
 		
 		// Diskin vastus / drag
