@@ -753,7 +753,7 @@ public class Peli : MonoBehaviour {
             kiekonHinta = hinta;
             Transform kiekkoTemp = valikot.kiekontiedotKiekkoTransform.GetChild(0);
             if (kiekkoTemp != null) {
-                kiekot.BuyDisc(kiekkoTemp.GetComponent<kiekonArvot>().nopeus, kiekkoTemp.GetComponent<kiekonArvot>().tyyppi, kiekkoTemp.GetComponent<kiekonArvot>().muovi, kiekkoTemp.GetComponent<kiekonArvot>().nimi, kiekkoTemp.name, kiekkoTemp.FindChild("painoteksti").GetComponent<UILabel>().text, ColorToHex((Color32)kiekkoTemp.FindChild("kuva").GetComponent<UISprite>().color), ColorToHex((Color32)kiekkoTemp.FindChild("stamp").GetComponent<UISprite>().color), "0", kiekkoTemp.GetComponent<kiekonArvot>().durability, "false", "true");
+                kiekot.BuyDisc(kiekkoTemp.GetComponent<kiekonArvot>().nopeus, kiekkoTemp.GetComponent<kiekonArvot>().tyyppi, kiekkoTemp.GetComponent<kiekonArvot>().muovi, kiekkoTemp.GetComponent<kiekonArvot>().nimi, kiekkoTemp.name, kiekkoTemp.FindChild("painoteksti").GetComponent<UILabel>().text, ColorToHex(kiekkoTemp.FindChild("kuva").GetComponent<UISprite>().color), ColorToHex(kiekkoTemp.FindChild("stamp").GetComponent<UISprite>().color), "0", kiekkoTemp.GetComponent<kiekonArvot>().durability, "false", "true");
             }
         } else {
             Debug.Log("ei tarpeeksi kolikoita");

@@ -263,7 +263,7 @@ public partial class Valikot : MonoBehaviour {
 	IEnumerator CloseHandTutorialButtonClick () {
 		DG.Tweening.DOTween.To(()=> katisyysvalikkoJatkoohjeikkuna.alpha, x=> katisyysvalikkoJatkoohjeikkuna.alpha = x, 0, 0.5F).SetEase(Ease.OutCubic);
 		DG.Tweening.DOTween.To(()=> katisyysvalikkotausta.alpha, x=> katisyysvalikkotausta.alpha = x, 0, 0.5F).SetEase(Ease.OutCubic);
-		katisyysvalikkoJatkoohjeNuoli.cachedTransform.DOScale(new Vector3(1.5f, 1.5f, 1.5f), 0.5f).SetEase(Ease.OutCubic);;
+		katisyysvalikkoJatkoohjeNuoli.cachedTransform.DOScale(new Vector3(1.5f, 1.5f, 1.5f), 0.5f).SetEase(Ease.OutCubic);
 		yield return new WaitForSeconds(0.5f);
 		katisyysvalikkoJatkoohjeNuoli.cachedTransform.DOScale(new Vector3(1f, 1f, 1f), 0.5f).SetEase(Ease.OutCubic);
 		katisyysvalikkoJatkoohjeNuoli.cachedTransform.DOMove(katisyysvalikkoJatkoohjeNuoliTransform.position, 1f).SetEase(Ease.InOutCirc);
@@ -395,7 +395,7 @@ public partial class Valikot : MonoBehaviour {
 			pelaajavalikkoRoundRecord.text = "+" + roundresultTemp;
 		}
 		else {
-			pelaajavalikkoRoundRecord.text = string.Empty + roundresultTemp;
+			pelaajavalikkoRoundRecord.text = "" + roundresultTemp;
 		}
 		
 		NGUITools.SetActive(startHoleNappiUiwidget.cachedGameObject, false);

@@ -131,7 +131,7 @@ public class Leaderboard : MonoBehaviour
 				if (score.IsValid)
 				{
 					leaderboardarray[i].player.text = score.Player.Name;
-					leaderboardarray[i].tulos.text = (score.LongScore / (10f)).ToString("0.0");
+					leaderboardarray[i].tulos.text = (score.LongScore / 10f).ToString("0.0");
 
 					NGUITools.SetActive(leaderboardarray[i].oma, false);
 					if (score.Player.Name == SA_Singleton<UM_GameServiceManager>.Instance.Player.Name)
