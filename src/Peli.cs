@@ -508,7 +508,7 @@ public class Peli : MonoBehaviour {
     }
     private void NewRoundResult(int ratanumero, int kierrostulos) {
         radat[ratanumero].kierrostulokset.Add(kierrostulos);
-        radat[ratanumero].kierrostulokset.Sort(kierrostulokset);
+        radat[ratanumero].kierrostulokset.Sort(CompareRoundResults);
         radat[ratanumero].kierrostulokset.RemoveAt(radat[ratanumero].kierrostulokset.Count - 1);
     }
     private void SaveRoundResults() {
@@ -831,7 +831,7 @@ public class Peli : MonoBehaviour {
             return wrapper;
         }
     }
-    private static int kierrostulokset(int o1, int o2)
+    private static int CompareRoundResults(int o1, int o2)
     {
         return o1.CompareTo(o2);
     }
