@@ -8,7 +8,7 @@ public class powerButton : MonoBehaviour
     public Transform aimTarget; // objekti heitossa, aliobjektina
     public Projector aimProjector; // heiton suuntaprojektori, aliobjektina
     public Transform aimTargetUi; // heittokompassi, päämoduulin alla UI game objektina
-    private UnitHUD unithud; // puttauksen kompassin junttitueltava UI, UI game objekti
+    private UnitHUD unithud; // puttauksen kompassin UI, UI game objekti
     private Transform kuva;
     private float kuvascale;
     private bool powerUpPressed;

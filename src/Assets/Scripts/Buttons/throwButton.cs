@@ -6,7 +6,7 @@ public class throwButton : MonoBehaviour
 {
 	public ThrowControl thrower;
     private bool meterStarted;
-    public bool valueIsSet; // asetettu heiton kompassin arvo, eli heiton proteiini
+    public bool valueIsSet; // asetettu heiton kompassin arvo
     private bool throwDone; // heitto suoritettu
 
 
