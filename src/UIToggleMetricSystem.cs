@@ -4,7 +4,11 @@ public class UIToggleMetricSystem : UIToggle {
 
 	public Peli peli;
 
-	protected override void OnChange(){
+	void Awake(){
+		EventDelegate.Add(onChange, OnChange);
+	}
+
+	void OnChange(){
 		peli.MetricSystemChange(value);
 	}
 }

@@ -4,7 +4,11 @@ public class UIToggleMusic : UIToggle {
 
 	public Peli peli;
 
-	protected override void OnChange(){
+	void Awake(){
+		EventDelegate.Add(onChange, OnChange);
+	}
+
+	void OnChange(){
 		peli.MusicChange(value);
 	}
 }

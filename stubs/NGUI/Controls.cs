@@ -1,7 +1,19 @@
-// Stand-in for NGUI (Tasharen Entertainment): progress bar, slider, toggle, grid, spring panel and centring list.
+// Stand-in for NGUI (Tasharen Entertainment): change callbacks, progress bar, slider, toggle, grid, spring panel and centring list.
+using System.Collections.Generic;
 using UnityEngine;
 
+public class EventDelegate {
+	public delegate void Callback();
+	readonly Callback callback;
+	EventDelegate(Callback call) { callback = call; }
+	public static void Add(List<EventDelegate> list, Callback callback) { list.Add(new EventDelegate(callback)); }
+	public static void Execute(List<EventDelegate> list) {
+		foreach (EventDelegate d in list.ToArray()) d.callback();
+	}
+}
+
 public class UIProgressBar : MonoBehaviour {
+	public List<EventDelegate> onChange = new List<EventDelegate>();
 	float mValue = 1f;
 	public float value {
 		get { return mValue; }
@@ -9,10 +21,9 @@ public class UIProgressBar : MonoBehaviour {
 			float v = System.Math.Clamp(value, 0f, 1f);
 			if (v == mValue) return;
 			mValue = v;
-			OnChange();
+			EventDelegate.Execute(onChange);
 		}
 	}
-	protected virtual void OnChange() {}
 }
 
 public class UISlider : UIProgressBar {
@@ -24,14 +35,14 @@ public class UISlider : UIProgressBar {
 }
 
 public class UIToggle : MonoBehaviour {
+	public List<EventDelegate> onChange = new List<EventDelegate>();
 	public bool value;
 	public void Set(bool state) { value = state; }
 	protected void OnClick() {
 		if (!enabled) return;
 		value = !value;
-		OnChange();
+		EventDelegate.Execute(onChange);
 	}
-	protected virtual void OnChange() {}
 }
 
 public class UIGrid : MonoBehaviour {

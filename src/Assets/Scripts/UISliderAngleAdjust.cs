@@ -20,7 +20,11 @@ public class UISliderAngleAdjust : UISlider {
 		}
 	}
 
-	protected override void OnChange(){
+	void Awake(){
+		EventDelegate.Add(onChange, OnChange);
+	}
+
+	void OnChange(){
 		thrower.AngleAdjust();
 	}
 }

@@ -5,7 +5,11 @@ public class UIToggleBag : UIToggle {
 	public Kiekot kiekot;
 	public int numero;
 
-	protected override void OnChange(){
+	void Awake(){
+		EventDelegate.Add(onChange, OnChange);
+	}
+
+	void OnChange(){
 		kiekot.kiekot[numero].bag = value;
 		kiekot.FavouriteBagToggle();
 	}

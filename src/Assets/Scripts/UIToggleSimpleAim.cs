@@ -4,7 +4,11 @@ public class UIToggleSimpleAim : UIToggle {
 
 	public ThrowControl thrower;
 
-	protected override void OnChange(){
+	void Awake(){
+		EventDelegate.Add(onChange, OnChange);
+	}
+
+	void OnChange(){
 		thrower.AngleAdjustChange(value);
 	}
 }
